@@ -1,0 +1,26 @@
+using System;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using System.IO;
+
+namespace Evdatia.BPMN2WF.WF.Activities
+{
+    [TestClass]
+    public class ConvergingActivityTest
+    {
+        #region Public Methods
+
+        [TestMethod]
+        public void Execute()
+        {
+            StringWriter consoleWriter = new StringWriter();
+            // Console.SetOut is process-wide, so each test sets its own writer first.
+            Console.SetOut(consoleWriter);
+
+            // Passes as long as the invocation completes without throwing.
+            System.Activities.WorkflowInvoker.Invoke(new DummyActivity());
+         }
+
+        #endregion
+
+    }
+}
