@@ -16,8 +16,9 @@ namespace Evdatia.BPMN2WF.WF.Activities
             // Console.SetOut is process-wide, so each test sets its own writer first.
             Console.SetOut(consoleWriter);
 
-            // Passes as long as the invocation completes without throwing.
-            System.Activities.WorkflowInvoker.Invoke(new DummyActivity());
+            System.Activities.WorkflowInvoker.Invoke(new ConvergingActivity());
+            // A merge point does nothing, so it writes nothing.
+            Assert.AreEqual(string.Empty, consoleWriter.ToString());
          }
 
         #endregion

@@ -15,8 +15,8 @@ namespace Evdatia.BPMN2WF.WF.Activities
             StringWriter consoleWriter = new StringWriter();
             Console.SetOut(consoleWriter);
 
-            // No assertion; success only means the activity ran without an exception.
             System.Activities.WorkflowInvoker.Invoke(new DummyActivity());
+            Assert.AreEqual(string.Empty, consoleWriter.ToString());
         }
 
         #endregion

@@ -7,7 +7,6 @@ using System.Activities;
 using System.Activities.Presentation.Model;
 using System.Activities.Presentation;
 using System.Activities.Presentation.Services;
-using Evdatia.BPMN2WF.Transformation.Services;
 
 namespace Evdatia.BPMN2WF.Transformation
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Evdatia.BPMN2WF.BPMN.Model;
 using Evdatia.BPMN2WF.BPMN.Schemas;
-using Evdatia.BPMN2WF.Utils;
+using Evdatia.BPMN2WF.BPMN.Utils;
 
 namespace Evdatia.BPMN2WF.BPMN.BlockModel
 {

@@ -1,5 +1,6 @@
 using Evdatia.BPMN2WF.BPMN.Model;
 using Evdatia.BPMN2WF.BPMN.Schemas;
+using Evdatia.BPMN2WF.Transformation;
 using Evdatia.BPMN2WF.Transformation.Transformers.Additions;
 
 namespace Evdatia.BPMN2WF.WF.Simplification

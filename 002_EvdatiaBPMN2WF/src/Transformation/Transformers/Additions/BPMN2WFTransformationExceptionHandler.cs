@@ -1,6 +1,6 @@
 using System;
 using Evdatia.BPMN2WF.BPMN.Model;
-using Evdatia.BPMN2WF.Utils;
+using Evdatia.BPMN2WF.BPMN.Utils;
 
 namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
 {

@@ -1,0 +1,236 @@
+// Stand-in for the WF4 designer (System.Activities.Presentation), which does not exist on Mono.
+// It keeps the model tree and the view state of the loaded workflow and writes them as XAML
+// through System.Xaml; it has no views.
+using System.Activities.Presentation.Model;
+using System.Activities.Presentation.Services;
+using System.Activities.Presentation.View;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xaml;
+
+namespace System.Activities.Presentation
+{
+    public class WorkflowDesigner
+    {
+        private readonly EditingContext _context = new EditingContext();
+
+        public WorkflowDesigner()
+        {
+            var modelTreeManager = new ModelTreeManager(_context);
+            _context.Services.Publish(typeof(ModelTreeManager), modelTreeManager);
+            _context.Services.Publish(typeof(ModelService), new ModelServiceImpl(modelTreeManager));
+            _context.Services.Publish(typeof(ViewStateService), new ViewStateServiceImpl());
+        }
+
+        public EditingContext Context
+        {
+            get { return _context; }
+        }
+
+        public string Text { get; set; }
+
+        public void Load(object instance)
+        {
+            _context.Services.GetService<ModelTreeManager>().Load(instance);
+        }
+
+        /// <summary>
+        /// Writes the model into Text as XAML, each item's stored view state attached to it.
+        /// </summary>
+        public void Flush()
+        {
+            var root = _context.Services.GetService<ModelTreeManager>().Root;
+            var viewStates = (ViewStateServiceImpl) _context.Services.GetService<ViewStateService>();
+            foreach (var each in viewStates.All)
+            {
+                AttachablePropertyServices.SetProperty(each.Key.GetCurrentValue(), WorkflowViewStateService.ViewStateName, each.Value);
+            }
+            // The default schema context of Mono's System.Xaml fails once WindowsBase is loaded, so
+            // the context covers the loaded assemblies without it.
+            var schemaContext = new SchemaContext(AppDomain.CurrentDomain.GetAssemblies()
+                .Where(x => x.GetName().Name != "WindowsBase" && !x.IsDynamic));
+            var writer = new StringWriter();
+            using (var xamlWriter = new XamlXmlWriter(System.Xml.XmlWriter.Create(writer, new System.Xml.XmlWriterSettings { Indent = true, OmitXmlDeclaration = true }), schemaContext))
+            {
+                XamlServices.Transform(new XamlObjectReader(root.GetCurrentValue(), schemaContext), xamlWriter);
+            }
+            Text = writer.ToString();
+        }
+
+        public void Save(string fileName)
+        {
+            Flush();
+            File.WriteAllText(fileName, Text);
+        }
+    }
+
+    /// <summary>
+    /// Activities name WPF designers in their attributes, which cannot be loaded here; a type
+    /// whose attributes cannot be read has no converter or serializer.
+    /// </summary>
+    internal sealed class SchemaContext : XamlSchemaContext
+    {
+        private readonly Dictionary<Type, XamlType> _types = new Dictionary<Type, XamlType>();
+
+        public SchemaContext(IEnumerable<System.Reflection.Assembly> assemblies) : base(assemblies)
+        {
+        }
+
+        public override XamlType GetXamlType(Type type)
+        {
+            XamlType result;
+            if (!_types.TryGetValue(type, out result)) _types[type] = result = new SafeXamlType(type, this);
+            return result;
+        }
+
+        private sealed class SafeXamlType : XamlType
+        {
+            public SafeXamlType(Type type, XamlSchemaContext schemaContext) : base(type, schemaContext)
+            {
+            }
+
+            protected override System.Xaml.Schema.XamlValueConverter<System.ComponentModel.TypeConverter> LookupTypeConverter()
+            {
+                try { return base.LookupTypeConverter(); }
+                catch (TypeLoadException) { return null; }
+            }
+
+            protected override System.Xaml.Schema.XamlValueConverter<System.Windows.Markup.ValueSerializer> LookupValueSerializer()
+            {
+                try { return base.LookupValueSerializer(); }
+                catch (TypeLoadException) { return null; }
+            }
+        }
+    }
+
+    public class EditingContext
+    {
+        private readonly ServiceManager _services = new ServiceManagerImpl();
+
+        public ServiceManager Services
+        {
+            get { return _services; }
+        }
+    }
+
+    public abstract class ServiceManager
+    {
+        public TServiceType GetService<TServiceType>()
+        {
+            return (TServiceType) GetService(typeof(TServiceType));
+        }
+
+        public abstract object GetService(Type serviceType);
+
+        public abstract void Publish(Type serviceType, object serviceInstance);
+    }
+
+    internal sealed class ServiceManagerImpl : ServiceManager
+    {
+        private readonly Dictionary<Type, object> _services = new Dictionary<Type, object>();
+
+        public override object GetService(Type serviceType)
+        {
+            object result;
+            _services.TryGetValue(serviceType, out result);
+            return result;
+        }
+
+        public override void Publish(Type serviceType, object serviceInstance)
+        {
+            _services[serviceType] = serviceInstance;
+        }
+    }
+}
+
+namespace System.Activities.Presentation.Services
+{
+    public abstract class ModelService
+    {
+        public abstract ModelItem Root { get; }
+    }
+
+    internal sealed class ModelServiceImpl : ModelService
+    {
+        private readonly ModelTreeManager _modelTreeManager;
+
+        public ModelServiceImpl(ModelTreeManager modelTreeManager)
+        {
+            _modelTreeManager = modelTreeManager;
+        }
+
+        public override ModelItem Root
+        {
+            get { return _modelTreeManager.Root; }
+        }
+    }
+}
+
+namespace System.Activities.Presentation.View
+{
+    public abstract class ViewStateService
+    {
+        public abstract object RetrieveViewState(ModelItem modelItem, string key);
+
+        public abstract void StoreViewState(ModelItem modelItem, string key, object value);
+
+        public abstract void StoreViewStateWithUndo(ModelItem modelItem, string key, object value);
+
+        public abstract Dictionary<string, object> RetrieveAllViewState(ModelItem modelItem);
+    }
+
+    internal sealed class ViewStateServiceImpl : ViewStateService
+    {
+        internal readonly Dictionary<ModelItem, Dictionary<string, object>> All = new Dictionary<ModelItem, Dictionary<string, object>>();
+
+        public override object RetrieveViewState(ModelItem modelItem, string key)
+        {
+            var viewState = RetrieveAllViewState(modelItem);
+            object result = null;
+            if (viewState != null) viewState.TryGetValue(key, out result);
+            return result;
+        }
+
+        public override void StoreViewState(ModelItem modelItem, string key, object value)
+        {
+            Dictionary<string, object> viewState;
+            if (!All.TryGetValue(modelItem, out viewState)) All[modelItem] = viewState = new Dictionary<string, object>();
+            viewState[key] = value;
+        }
+
+        public override void StoreViewStateWithUndo(ModelItem modelItem, string key, object value)
+        {
+            StoreViewState(modelItem, key, value);
+        }
+
+        /// <summary>Null where nothing is stored for the item.</summary>
+        public override Dictionary<string, object> RetrieveAllViewState(ModelItem modelItem)
+        {
+            Dictionary<string, object> result;
+            All.TryGetValue(modelItem, out result);
+            return result;
+        }
+    }
+
+    /// <summary>
+    /// Owner of the ViewState member that carries an item's view state in the XAML.
+    /// </summary>
+    public static class WorkflowViewStateService
+    {
+        internal static readonly AttachableMemberIdentifier ViewStateName =
+            new AttachableMemberIdentifier(typeof(WorkflowViewStateService), "ViewState");
+
+        public static Dictionary<string, object> GetViewState(object instance)
+        {
+            Dictionary<string, object> result;
+            AttachablePropertyServices.TryGetProperty(instance, ViewStateName, out result);
+            return result;
+        }
+
+        public static void SetViewState(object instance, Dictionary<string, object> value)
+        {
+            AttachablePropertyServices.SetProperty(instance, ViewStateName, value);
+        }
+    }
+}
