@@ -436,13 +436,11 @@ namespace Evdatia.BPMN2WF.ConversionWizard
     {
       if (CurrentTransformator.FullName == typeof(BPMN2WFTransformationConfig).FullName)
       {
-        Type[] args = new[] { typeof(XmlDocument) };
-        ConstructorInfo constructor = typeof(BPMN2WFTransformationConfig).GetConstructor(args);
         var configuration = new XmlDocument();
         configuration.XmlResolver = null;
         configuration.LoadXml(MappingConfiguration);
-        var parameters = new object[] { configuration };
-        return (IBPMN2WFTransformations)constructor.Invoke(parameters);
+        // Called directly, so a broken mapping file's own message reaches ErrorText.
+        return new BPMN2WFTransformationConfig(configuration);
       }
       
      // Other converters are matched by full name across loaded assemblies and need a parameterless
@@ -450,8 +448,8 @@ namespace Evdatia.BPMN2WF.ConversionWizard
      var transformator = AppDomain
         .CurrentDomain
         .GetAssemblies()
-        .SelectMany(a => a.GetTypes())
-        .FirstOrDefault(t => t.FullName == CurrentTransformator.FullName);
+        .Select(a => a.GetType(CurrentTransformator.FullName))
+        .FirstOrDefault(t => t != null);
       return (IBPMN2WFTransformations)Activator.CreateInstance(transformator);
 
     }
