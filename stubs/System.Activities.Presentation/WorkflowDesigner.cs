@@ -41,11 +41,8 @@ namespace System.Activities.Presentation
         public void Flush()
         {
             var root = _context.Services.GetService<ModelTreeManager>().Root;
-            var viewStates = (ViewStateServiceImpl) _context.Services.GetService<ViewStateService>();
-            foreach (var each in viewStates.All)
-            {
-                AttachablePropertyServices.SetProperty(each.Key.GetCurrentValue(), WorkflowViewStateService.ViewStateName, each.Value);
-            }
+            var viewStates = ((ViewStateServiceImpl) _context.Services.GetService<ViewStateService>()).All
+                .ToDictionary(x => x.Key.GetCurrentValue(), x => x.Value);
             // The default schema context of Mono's System.Xaml fails once WindowsBase is loaded, so
             // the context covers the loaded assemblies without it.
             var schemaContext = new SchemaContext(AppDomain.CurrentDomain.GetAssemblies()
@@ -53,7 +50,7 @@ namespace System.Activities.Presentation
             var writer = new StringWriter();
             using (var xamlWriter = new XamlXmlWriter(System.Xml.XmlWriter.Create(writer, new System.Xml.XmlWriterSettings { Indent = true, OmitXmlDeclaration = true }), schemaContext))
             {
-                XamlServices.Transform(new XamlObjectReader(root.GetCurrentValue(), schemaContext), xamlWriter);
+                new XamlModelWriter(schemaContext, xamlWriter, viewStates).Write(root.GetCurrentValue());
             }
             Text = writer.ToString();
         }

@@ -129,6 +129,11 @@ namespace System.Activities
         {
         }
 
+        public InArgument(Activity<T> expression)
+        {
+            Expression = expression;
+        }
+
         public InArgument(T constValue)
         {
             HasConstant = true;

@@ -1,4 +1,5 @@
 using System;
+using Evdatia.BPMN2WF.BPMN.BlockModel;
 using Evdatia.BPMN2WF.BPMN.Model;
 using Evdatia.BPMN2WF.Transformation.Transformers.Additions;
 using Evdatia.BPMN2WF.Transformation;
@@ -31,6 +32,11 @@ namespace Evdatia.BPMN2WF.Transformation
         /// </summary>
         public IBPMN2WFResult Transform(BPMNFlowNodesBlock bpmnProcess)
         {
+            // The flat process is regrouped into nested blocks (a gateway opens one) before it is
+            // converted; the process's name stays with it.
+            var processBlock = new BPMNFlowNodesBlock2BlockTransformerImpl2().Transform(bpmnProcess);
+            processBlock.FullQualifiedName = bpmnProcess.FullQualifiedName;
+            bpmnProcess = processBlock;
 			var workflowDesigner = new WorkflowDesigner();
 
 			var lambda = new ActivityBuilder() { Name = bpmnProcess.FullQualifiedName };
