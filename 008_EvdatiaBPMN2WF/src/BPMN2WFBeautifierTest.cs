@@ -6,6 +6,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 namespace Evdatia.BPMN2WF
 {
 	[TestClass]
+	[TestCategory("RequiresWpf")] // needs the WPF designer's rendered views
 	public class BPMN2WFBeautifierTest
 	{
 		/// <summary>

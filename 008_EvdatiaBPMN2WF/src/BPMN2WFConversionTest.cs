@@ -6,6 +6,7 @@ using Evdatia.BPMN2WF.BPMN;
 using Evdatia.BPMN2WF.BPMN.Model;
 using Evdatia.BPMN2WF.BPMN.Schemas;
 using Evdatia.BPMN2WF.Testing.TestObjCtors;
+using Evdatia.BPMN2WF.Transformation;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Rhino.Mocks;
 
@@ -22,9 +23,9 @@ namespace Evdatia.BPMN2WF
             Properties.Settings.Default.TestingRootDir + "\\Evdatia.BPMN2WFTest.Workflows\\Models\\BPMN2WFConversionTest.xaml"; 
         
         /// <summary>
-        /// Absolute path; these tests only run where this mapping file exists at that location.
+        /// The mapping file the library ships, copied next to the tests.
         /// </summary>
-        private const string MappingFile = @"D:\__Source\BPMN2WF\Source\Evdatia.BPMN2WFTest\Transformation\MappingConfigFiles\MappingV2.xml";
+        private const string MappingFile = "MappingV2.xml";
 
         /// <summary>
         /// Builds a start event feeding a gateway with two branches, converts it with the given

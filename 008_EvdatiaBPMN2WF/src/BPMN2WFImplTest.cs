@@ -7,6 +7,7 @@ using Evdatia.BPMN2WF.BPMN.Model;
 using Evdatia.BPMN2WF.BPMN.Schemas;
 using Evdatia.BPMN2WF.Properties;
 using Evdatia.BPMN2WF.Testing.TestObjCtors;
+using Evdatia.BPMN2WF.Transformation;
 using Evdatia.BPMN2WF.Transformation.BPMN2TransformerMappings;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Rhino.Mocks;
@@ -29,7 +30,7 @@ namespace Evdatia.BPMN2WF
         private static BPMNFlowNodesBlock CreateBPMNModel(ITestObjCtor<tProcess> tProcessCtor)
         {
             var tDefinitions = new tDefinitionsCtor().With(tProcessCtor.Create()).Create();
-            var model = new BPMN.BPMNFlowNodesBlockFactory().CreateBPMNFlowNodesBlock(tDefinitions);
+            var model = new BPMN.Model.BPMNFlowNodesBlockFactory().CreateBPMNFlowNodesBlock(tDefinitions);
             return model;
         }
 

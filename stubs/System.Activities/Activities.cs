@@ -32,6 +32,10 @@ namespace System.Activities
 
     public abstract class Activity<TResult> : ActivityWithResult
     {
+        public static implicit operator Activity<TResult>(TResult constValue)
+        {
+            return new Expressions.Literal<TResult> { Value = constValue };
+        }
     }
 
     public abstract class CodeActivity : Activity
@@ -236,6 +240,16 @@ namespace System.Activities
 
 namespace System.Activities.Expressions
 {
+    public sealed class Literal<T> : CodeActivity<T>
+    {
+        public T Value { get; set; }
+
+        protected override T Execute(CodeActivityContext context)
+        {
+            return Value;
+        }
+    }
+
     public interface ITextExpression
     {
         string ExpressionText { get; }

@@ -53,6 +53,15 @@ namespace System.Activities.Statements
 
     public sealed class FlowDecision : FlowNode
     {
+        public FlowDecision()
+        {
+        }
+
+        public FlowDecision(Activity<bool> condition)
+        {
+            Condition = condition;
+        }
+
         [DefaultValue(null)]
         public Activity<bool> Condition { get; set; }
 

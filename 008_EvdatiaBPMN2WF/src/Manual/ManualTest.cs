@@ -8,6 +8,7 @@ using Evdatia.BPMN2WF.Properties;
 using Evdatia.BPMN2WF.WF.Activities;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using System.Activities.Presentation;
+using Evdatia.BPMN2WF.Transformation;
 using Evdatia.BPMN2WF.Transformation.BPMN2TransformerMappings;
 
 namespace Evdatia.BPMN2WF.Manual

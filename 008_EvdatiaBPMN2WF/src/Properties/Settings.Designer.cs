@@ -29,7 +29,7 @@ namespace Evdatia.BPMN2WF.Properties
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("D:\\__Source\\BPMN2WF\\Source")]
+        [global::System.Configuration.DefaultSettingValueAttribute(".")]
         public string TestingRootDir
         {
             get

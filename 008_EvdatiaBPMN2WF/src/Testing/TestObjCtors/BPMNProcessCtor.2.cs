@@ -8,7 +8,7 @@ namespace Evdatia.BPMN2WF.Testing.TestObjCtors
     /// <summary>
     /// Builds a BPMNFlowNodesBlock from added nodes and sequence flows.
     /// </summary>
-    public class BPMNProcessCtor: ITestObjCtor<BPMNFlowNodesBlock>
+    public partial class BPMNProcessCtor: ITestObjCtor<BPMNFlowNodesBlock>
     {
         private readonly IList<BPMNFlowNode> _flowNodes;
         private readonly List<BPMNSequenceFlow> _seqFlows;

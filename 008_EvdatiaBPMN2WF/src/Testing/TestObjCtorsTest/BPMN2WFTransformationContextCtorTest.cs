@@ -4,7 +4,6 @@ using Evdatia.BPMN2WF.BPMN.Model;
 using Evdatia.BPMN2WF.Testing.TestObjCtors;
 using Evdatia.BPMN2WF.Transformation;
 using Evdatia.BPMN2WF.Transformation.Transformers;
-using Evdatia.BPMN2WF.Transformation.Transformers.Additions.Exceptions;
 using Rhino.Mocks;
 
 namespace Evdatia.BPMN2WF.Testing.TestObjCtorsTest

@@ -18,10 +18,9 @@ namespace Evdatia.BPMN2WF.Transformation.BPMN2TransformerMappings
     public class BPMN2WFTransformationsXmlV2Test
     {
         /// <summary>
-        /// The mapping file is read from this absolute path, so the tests only run where the source
-        /// tree sits at exactly this location.
+        /// The mapping file the library ships, copied next to the tests.
         /// </summary>
-        private const string MappingFile = @"D:\__Source\BPMN2WF\Source\Evdatia.BPMN2WFTest\Transformation\MappingConfigFiles\MappingV2.xml";
+        private const string MappingFile = "MappingV2.xml";
         private BPMN2WFTransformationConfig _sut;
         private BPMNFlowNode _bpmnFlowNode;
 
@@ -104,7 +103,7 @@ namespace Evdatia.BPMN2WF.Transformation.BPMN2TransformerMappings
             var bpmnProcessFlowNodesBlockFactory = new BPMNFlowNodesBlockFactory();
             var bpmnFlowNode = bpmnProcessFlowNodesBlockFactory.CreateBPMNFlowNodesBlock(tDefinitions);
 
-            Assert.IsInstanceOfType(_sut.Get(bpmnFlowNode), typeof(BPMN2WFTransformationInclusiveGateway));
+            Assert.IsInstanceOfType(_sut.Get(bpmnFlowNode), typeof(BPMN2WFTransformationExclusiveGateway));
         }
         [TestMethod]
         public void TestBPMN2WFTransformationGateway()

@@ -5,7 +5,6 @@ using Evdatia.BPMN2WF.BPMN.Model;
 using Evdatia.BPMN2WF.BPMN.Schemas;
 using Evdatia.BPMN2WF.Testing;
 using Evdatia.BPMN2WF.Testing.TestObjCtors;
-using Evdatia.BPMN2WF.Transformation.TransformationParameter;
 using Evdatia.BPMN2WF.WF.Activities;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 

@@ -12,6 +12,7 @@ namespace Evdatia.BPMN2WF.WF.Impl
   /// Flowchart4TestHelper.
   /// </summary>
   [TestClass]
+  [TestCategory("RequiresWpf")] // needs the WPF designer's rendered views
   public class ModelItemSoRTest
   {
     private Flowchart4TestHelper _fcBuilder;

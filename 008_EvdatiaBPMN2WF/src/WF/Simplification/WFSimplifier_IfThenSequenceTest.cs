@@ -10,7 +10,7 @@ namespace Evdatia.BPMN2WF.WF.Simplification
     /// contents of If.Then may be flattened.
     /// </summary>
     [TestClass]
-    public class WFSimplifier_IfThenSequenceTest : WFSimplifier_TestFixture<WFSimplifierIfThenSequence>
+    public class WFSimplifier_IfThenSequenceTest : WFSimplifier_TestFixture<WFSimplifier_IfThenSequence>
     {
         private object _flowIn;
         private object _flowOut;
@@ -19,11 +19,11 @@ namespace Evdatia.BPMN2WF.WF.Simplification
         /// New FlowIn and FlowOut markers are created per test so that the AreSame checks can only
         /// pass if the simplifier hands the same objects through.
         /// </summary>
-        protected override WFSimplifierIfThenSequence CreateSut()
+        protected override WFSimplifier_IfThenSequence CreateSut()
         {
             _flowIn = new object();
             _flowOut = new object();
-            return new WFSimplifierIfThenSequence();
+            return new WFSimplifier_IfThenSequence();
         }
 
         #region Helper

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Evdatia.BPMN2WF.BPMN.Model;
 using Evdatia.BPMN2WF.Testing.TestObjCtors;
 using Evdatia.BPMN2WF.Transformation.Transformers.Additions;
-using Evdatia.BPMN2WF.Transformation.Transformers.PassThrough;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Rhino.Mocks;
 
@@ -23,7 +22,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.NoGoodName
             BPMN2WFTransformationLayouter
                 CreateSut(IBPMN2WFTransformation @delegate)
         {
-            _ctx = new BPMN2WFTransformationContextCtor().Create();
+            _context = new BPMN2WFTransformationContextCtor().Create();
             _flowNode = new BPMNFlowNodeCtor().Create();
             _result = new BPMNTransformationResultCtor().Create();
 
@@ -37,9 +36,9 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.NoGoodName
         [TestMethod]
         public void Transform()
         {
-            _delegate.Expect(x => x.Transform(_ctx, _flowNode)).Return(_result);
+            _delegate.Expect(x => x.Transform(_context, _flowNode)).Return(_result);
 
-            Assert.AreSame(_result, _sut.Transform(_ctx, _flowNode));
+            Assert.AreSame(_result, _sut.Transform(_context, _flowNode));
         }
     }
 }
