@@ -13,7 +13,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
                                                             BPMNProcessFactoryParams bpmnMFacParams)
         {
             var result = new List<BPMNArgument>();
-            if (tProcess == null || tProcess.ioSpecification == null) return result;
+            if (tProcess.ioSpecification == null) return result;
             result.AddRange((tProcess.ioSpecification.dataInput ?? new tDataInput[0]).Select(x => new BPMNArgument(x.name, typeof(string))));
             result.AddRange((tProcess.ioSpecification.dataOutput ?? new tDataOutput[0]).Select(x => new BPMNArgument(x.name, typeof(string))));
             return result;
