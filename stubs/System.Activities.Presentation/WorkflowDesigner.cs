@@ -45,7 +45,7 @@ namespace System.Activities.Presentation
                 .ToDictionary(x => x.Key.GetCurrentValue(), x => x.Value);
             // The default schema context of Mono's System.Xaml fails once WindowsBase is loaded, so
             // the context covers the loaded assemblies without it.
-            var schemaContext = new SchemaContext(AppDomain.CurrentDomain.GetAssemblies()
+            var schemaContext = new XamlSchemaContext(AppDomain.CurrentDomain.GetAssemblies()
                 .Where(x => x.GetName().Name != "WindowsBase" && !x.IsDynamic));
             var writer = new StringWriter();
             using (var xamlWriter = new XamlXmlWriter(System.Xml.XmlWriter.Create(writer, new System.Xml.XmlWriterSettings { Indent = true, OmitXmlDeclaration = true }), schemaContext))
@@ -59,45 +59,6 @@ namespace System.Activities.Presentation
         {
             Flush();
             File.WriteAllText(fileName, Text);
-        }
-    }
-
-    /// <summary>
-    /// Activities name WPF designers in their attributes, which cannot be loaded here; a type
-    /// whose attributes cannot be read has no converter or serializer.
-    /// </summary>
-    internal sealed class SchemaContext : XamlSchemaContext
-    {
-        private readonly Dictionary<Type, XamlType> _types = new Dictionary<Type, XamlType>();
-
-        public SchemaContext(IEnumerable<System.Reflection.Assembly> assemblies) : base(assemblies)
-        {
-        }
-
-        public override XamlType GetXamlType(Type type)
-        {
-            XamlType result;
-            if (!_types.TryGetValue(type, out result)) _types[type] = result = new SafeXamlType(type, this);
-            return result;
-        }
-
-        private sealed class SafeXamlType : XamlType
-        {
-            public SafeXamlType(Type type, XamlSchemaContext schemaContext) : base(type, schemaContext)
-            {
-            }
-
-            protected override System.Xaml.Schema.XamlValueConverter<System.ComponentModel.TypeConverter> LookupTypeConverter()
-            {
-                try { return base.LookupTypeConverter(); }
-                catch (TypeLoadException) { return null; }
-            }
-
-            protected override System.Xaml.Schema.XamlValueConverter<System.Windows.Markup.ValueSerializer> LookupValueSerializer()
-            {
-                try { return base.LookupValueSerializer(); }
-                catch (TypeLoadException) { return null; }
-            }
         }
     }
 

@@ -16,7 +16,6 @@ namespace System.Activities
 {
     public abstract class Activity
     {
-        [DefaultValue(null)]
         public string DisplayName { get; set; }
 
         /// <summary>Runs the activity in the stand-in's invoker.</summary>
@@ -84,7 +83,6 @@ namespace System.Activities
         internal bool HasConstant;
         internal object Constant;
 
-        [DefaultValue(null)]
         public ActivityWithResult Expression { get; set; }
 
         internal object Evaluate(ActivityContext context)
@@ -144,7 +142,6 @@ namespace System.Activities
             Constant = constValue;
         }
 
-        [DefaultValue(null)]
         public new Activity<T> Expression
         {
             get { return (Activity<T>) base.Expression; }
@@ -169,7 +166,6 @@ namespace System.Activities
 
     public sealed class OutArgument<T> : OutArgument
     {
-        [DefaultValue(null)]
         public new Activity<Location<T>> Expression
         {
             get { return (Activity<Location<T>>) base.Expression; }

@@ -1,7 +1,6 @@
 // Stand-in for the WF4 control-flow activities of System.Activities.Statements (see Activities.cs).
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
 
 namespace System.Activities.Statements
 {
@@ -17,10 +16,8 @@ namespace System.Activities.Statements
 
     public sealed class FlowStep : FlowNode
     {
-        [DefaultValue(null)]
         public Activity Action { get; set; }
 
-        [DefaultValue(null)]
         public FlowNode Next { get; set; }
 
         internal override FlowNode Run(ActivityContext context)
@@ -39,10 +36,8 @@ namespace System.Activities.Statements
             get { return _cases; }
         }
 
-        [DefaultValue(null)]
         public FlowNode Default { get; set; }
 
-        [DefaultValue(null)]
         public Activity<T> Expression { get; set; }
 
         internal override FlowNode Run(ActivityContext context)
@@ -62,13 +57,10 @@ namespace System.Activities.Statements
             Condition = condition;
         }
 
-        [DefaultValue(null)]
         public Activity<bool> Condition { get; set; }
 
-        [DefaultValue(null)]
         public FlowNode True { get; set; }
 
-        [DefaultValue(null)]
         public FlowNode False { get; set; }
 
         internal override FlowNode Run(ActivityContext context)
@@ -82,7 +74,6 @@ namespace System.Activities.Statements
         private readonly Collection<FlowNode> _nodes = new Collection<FlowNode>();
         private readonly Collection<Variable> _variables = new Collection<Variable>();
 
-        [DefaultValue(null)]
         public FlowNode StartNode { get; set; }
 
         public Collection<FlowNode> Nodes
@@ -120,22 +111,17 @@ namespace System.Activities.Statements
 
     public sealed class If : Activity
     {
-        [DefaultValue(null)]
         public InArgument<bool> Condition { get; set; }
 
-        [DefaultValue(null)]
         public Activity Then { get; set; }
 
-        [DefaultValue(null)]
         public Activity Else { get; set; }
     }
 
     public sealed class Assign : CodeActivity
     {
-        [DefaultValue(null)]
         public OutArgument To { get; set; }
 
-        [DefaultValue(null)]
         public InArgument Value { get; set; }
 
         protected override void Execute(CodeActivityContext context)
@@ -146,7 +132,6 @@ namespace System.Activities.Statements
 
     public sealed class Throw : CodeActivity
     {
-        [DefaultValue(null)]
         public InArgument<Exception> Exception { get; set; }
 
         protected override void Execute(CodeActivityContext context)
@@ -157,7 +142,6 @@ namespace System.Activities.Statements
 
     public sealed class WriteLine : CodeActivity
     {
-        [DefaultValue(null)]
         public InArgument<string> Text { get; set; }
 
         protected override void Execute(CodeActivityContext context)
