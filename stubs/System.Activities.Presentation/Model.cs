@@ -32,7 +32,8 @@ namespace System.Activities.Presentation.Model
             return result;
         }
 
-        private sealed class ReferenceComparer : IEqualityComparer<object>
+        /// <summary>Compares objects by identity.</summary>
+        internal sealed class ReferenceComparer : IEqualityComparer<object>
         {
             bool IEqualityComparer<object>.Equals(object x, object y)
             {

@@ -1,13 +1,13 @@
 // Part of the WF4 designer stand-in (see WorkflowDesigner.cs): writes an object graph as XAML
 // nodes into a System.Xaml writer. An object met more than once gets an x:Name and is referenced
 // after; an item's view state is written as the attached WorkflowViewStateService.ViewState.
+using System.Activities.Presentation.Model;
 using System.Activities.Presentation.View;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Xaml;
 
 namespace System.Activities.Presentation
@@ -17,8 +17,8 @@ namespace System.Activities.Presentation
         private readonly XamlSchemaContext _schemaContext;
         private readonly XamlWriter _writer;
         private readonly IDictionary<object, Dictionary<string, object>> _viewStates;
-        private readonly Dictionary<object, int> _uses = new Dictionary<object, int>(new ReferenceComparer());
-        private readonly Dictionary<object, string> _names = new Dictionary<object, string>(new ReferenceComparer());
+        private readonly Dictionary<object, int> _uses = new Dictionary<object, int>(new ModelTreeManager.ReferenceComparer());
+        private readonly Dictionary<object, string> _names = new Dictionary<object, string>(new ModelTreeManager.ReferenceComparer());
         private readonly XamlMember _viewStateMember;
 
         public XamlModelWriter(XamlSchemaContext schemaContext, XamlWriter writer, IDictionary<object, Dictionary<string, object>> viewStates)
@@ -181,19 +181,6 @@ namespace System.Activities.Presentation
             var attribute = (TypeConverterAttribute) type.GetCustomAttributes(typeof(TypeConverterAttribute), true)[0];
             var converter = (TypeConverter) Activator.CreateInstance(Type.GetType(attribute.ConverterTypeName, true));
             return converter.ConvertToInvariantString(value);
-        }
-
-        private sealed class ReferenceComparer : IEqualityComparer<object>
-        {
-            bool IEqualityComparer<object>.Equals(object x, object y)
-            {
-                return ReferenceEquals(x, y);
-            }
-
-            public int GetHashCode(object obj)
-            {
-                return RuntimeHelpers.GetHashCode(obj);
-            }
         }
     }
 }

@@ -2,7 +2,6 @@
 // exist on Mono). Members are shaped as the real ones; WorkflowInvoker runs code activities,
 // WriteLine, Sequence and the steps of a Flowchart, and does not evaluate VB expressions.
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Globalization;
 using System.Reflection;
