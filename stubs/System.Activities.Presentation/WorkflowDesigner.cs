@@ -48,11 +48,13 @@ namespace System.Activities.Presentation
             var schemaContext = new XamlSchemaContext(AppDomain.CurrentDomain.GetAssemblies()
                 .Where(x => x.GetName().Name != "WindowsBase" && !x.IsDynamic));
             var writer = new StringWriter();
+            XamlModelWriter modelWriter;
             using (var xamlWriter = new XamlXmlWriter(System.Xml.XmlWriter.Create(writer, new System.Xml.XmlWriterSettings { Indent = true, OmitXmlDeclaration = true }), schemaContext))
             {
-                new XamlModelWriter(schemaContext, xamlWriter, viewStates).Write(root.GetCurrentValue());
+                modelWriter = new XamlModelWriter(schemaContext, xamlWriter, viewStates);
+                modelWriter.Write(root.GetCurrentValue());
             }
-            Text = writer.ToString();
+            Text = writer.ToString().Replace(modelWriter.EmptyValue, string.Empty);
         }
 
         public void Save(string fileName)

@@ -21,6 +21,12 @@ namespace System.Activities.Presentation
         private readonly Dictionary<object, string> _names = new Dictionary<object, string>(new ModelTreeManager.ReferenceComparer());
         private readonly XamlMember _viewStateMember;
 
+        /// <summary>
+        /// Mono's XamlXmlWriter writes an empty value as two quote marks, which read back as those
+        /// two characters; an empty value is written as this mark, which the caller then removes.
+        /// </summary>
+        public readonly string EmptyValue = Guid.NewGuid().ToString("N");
+
         public XamlModelWriter(XamlSchemaContext schemaContext, XamlWriter writer, IDictionary<object, Dictionary<string, object>> viewStates)
         {
             _schemaContext = schemaContext;
@@ -106,7 +112,8 @@ namespace System.Activities.Presentation
             }
             // Values first, so they are written as attributes.
             var members = Members(instance).Select(x => new { Property = x, Value = x.GetValue(instance, null) })
-                .Where(x => x.Value != null && !(x.Value is ICollection && ((ICollection) x.Value).Count == 0))
+                .Where(x => x.Value != null && !(x.Value is ICollection && ((ICollection) x.Value).Count == 0) &&
+                            !(IsValue(x.Value) && ToText(x.Value) == null))
                 .OrderBy(x => IsValue(x.Value) ? 0 : 1).ToList();
             foreach (var each in members)
             {
@@ -115,7 +122,7 @@ namespace System.Activities.Presentation
                 _writer.WriteStartMember(member);
                 if (IsValue(each.Value))
                 {
-                    _writer.WriteValue(ToText(each.Value));
+                    WriteValue(ToText(each.Value));
                 }
                 else if (!each.Property.CanWrite && member.Type.IsCollection)
                 {
@@ -160,8 +167,13 @@ namespace System.Activities.Presentation
         private void WriteMember(XamlMember member, string value)
         {
             _writer.WriteStartMember(member);
-            _writer.WriteValue(value);
+            WriteValue(value);
             _writer.WriteEndMember();
+        }
+
+        private void WriteValue(string value)
+        {
+            _writer.WriteValue(value.Length == 0 ? EmptyValue : value);
         }
 
         /// <summary>

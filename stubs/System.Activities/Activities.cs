@@ -22,6 +22,14 @@ namespace System.Activities
         {
             throw new NotSupportedException(GetType().Name + " is not run by the WF4 stand-in.");
         }
+
+        /// <summary>Gives each argument property left unset an empty argument, as the runtime does.</summary>
+        internal void SetEmptyArguments()
+        {
+            foreach (var property in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+                if (typeof(Argument).IsAssignableFrom(property.PropertyType) && property.CanWrite && property.GetValue(this, null) == null)
+                    property.SetValue(this, Activator.CreateInstance(property.PropertyType), null);
+        }
     }
 
     public abstract class ActivityWithResult : Activity
@@ -42,6 +50,7 @@ namespace System.Activities
 
         internal override void Run(ActivityContext context)
         {
+            SetEmptyArguments();
             Execute(new CodeActivityContext(context));
         }
     }
@@ -95,11 +104,12 @@ namespace System.Activities
                                             (text != null ? text.ExpressionText : Expression.GetType().Name));
         }
 
+        /// <summary>Null when the argument has no value; its member is then left out.</summary>
         internal string ToXamlString()
         {
-            if (HasConstant) return Convert.ToString(Constant, CultureInfo.InvariantCulture);
+            if (HasConstant) return Constant == null ? null : Convert.ToString(Constant, CultureInfo.InvariantCulture);
             var text = Expression as Expressions.ITextExpression;
-            return text != null ? "[" + text.ExpressionText + "]" : string.Empty;
+            return text != null ? "[" + text.ExpressionText + "]" : null;
         }
     }
 
@@ -213,12 +223,10 @@ namespace System.Activities
         public static IDictionary<string, object> Invoke(Activity workflow, IDictionary<string, object> inputs)
         {
             var values = new Dictionary<Argument, object>();
+            workflow.SetEmptyArguments();
             foreach (var property in workflow.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (!typeof(Argument).IsAssignableFrom(property.PropertyType) || !property.CanWrite) continue;
-                if (property.GetValue(workflow, null) == null)
-                    property.SetValue(workflow, Activator.CreateInstance(property.PropertyType), null);
-                if (inputs.ContainsKey(property.Name))
+                if (typeof(Argument).IsAssignableFrom(property.PropertyType) && property.CanWrite && inputs.ContainsKey(property.Name))
                     values[(Argument) property.GetValue(workflow, null)] = inputs[property.Name];
             }
             foreach (var name in inputs.Keys)
