@@ -57,7 +57,9 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
             });
 
             // When the block has an exit node, the switch is the exit until a branch or descendant
-            // matching NodeOut replaces it below.
+            // matching NodeOut replaces it below. Nothing of an earlier call is kept.
+            _flowOut = null;
+            _cache.Clear();
             if (processBlock.NodeOut != null) {
                 _flowOut = _flowSwitch;
             }

@@ -25,7 +25,8 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
             var transformation = ctx.BPMN2WFTransformations
                             .Get(processBlock.FlowNodeIn);
             sequence.Activities.Add(transformation.Transform(ctx, processBlock.FlowNodeIn).Result);
-            TransformRecursive(sequence, ctx, processBlock, processBlock.GetNextNodesInFlowFrom(processBlock.FlowNodeIn));
+            TransformRecursive(sequence, ctx, processBlock, processBlock.GetNextNodesInFlowFrom(processBlock.FlowNodeIn),
+                new HashSet<BPMNFlowNode> { processBlock.FlowNodeIn });
             return new BPMNTransformationResult(sequence, sequence.Activities[0], sequence.Activities[sequence.Activities.Count - 1]);
         }
 
@@ -33,16 +34,18 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
             Sequence sequence,
             IBPMN2WFTransformationContext ctx,
             BPMNFlowNodesBlock processBlock,
-            IEnumerable<BPMNFlowNode> flowNodes) {
+            IEnumerable<BPMNFlowNode> flowNodes,
+            ISet<BPMNFlowNode> visited) {
             foreach (var each in flowNodes)
             {
+                if (!visited.Add(each)) continue;
                 var result = ctx.BPMN2WFTransformations
                             .Get (each)
                             .Transform (ctx, each);
                 sequence.Activities.Add(result.Result);
-				// Depth first: a node's successors are added right after it, so a node reachable
-				// by two paths is added twice.
-				TransformRecursive(sequence, ctx, processBlock, processBlock.GetNextNodesInFlowFrom(each));
+				// Depth first: a node's successors are added right after it; a node reachable by
+				// two paths, or again through a loop, is added once.
+				TransformRecursive(sequence, ctx, processBlock, processBlock.GetNextNodesInFlowFrom(each), visited);
             }
         }
     }

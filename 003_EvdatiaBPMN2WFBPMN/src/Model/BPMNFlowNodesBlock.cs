@@ -198,7 +198,8 @@ namespace Evdatia.BPMN2WF.BPMN.Model
             var bpmnProcessBlock = bpmnFlowNode as BPMNFlowNodesBlock;
             if (bpmnProcessBlock == null) return this;
 
-            var clone = new BPMNFlowNodesBlock(FlowNodeIn);
+            // A sub-block that opens at this block's entry becomes the entry of the copy.
+            var clone = new BPMNFlowNodesBlock(Equals(FlowNodeIn, bpmnProcessBlock.FlowNodeIn) ? bpmnProcessBlock : FlowNodeIn);
             foreach (var each in _bpmnFlowNodes)
             {
                 // Lists are copied so rewiring the clone does not alter this block's edges.
@@ -246,15 +247,18 @@ namespace Evdatia.BPMN2WF.BPMN.Model
             return clone;
         }
 
-        public bool IsAncestorOf(BPMNFlowNode supposedBPMNFlowNodeParent, BPMNFlowNode supposedBPMNFlowNodeChild)
+        public bool IsAncestorOf(BPMNFlowNode supposedBPMNFlowNodeParent, BPMNFlowNode supposedBPMNFlowNodeChild,
+            ISet<BPMNFlowNode> visited = null)
         {
-            // Recursion follows outgoing flows with no visited set, so a cycle reachable from the
-            // parent keeps recursing until the stack overflows.
+            // Recursion follows outgoing flows and leaves each node once, so a cycle reachable from
+            // the parent ends; nodes already in the given set are not followed.
+            visited = visited ?? new HashSet<BPMNFlowNode>();
+            if (!visited.Add(supposedBPMNFlowNodeParent)) return false;
             IList<BPMNFlowNode> supposedAnccestors = GetTargetBPMNFlowNodes(supposedBPMNFlowNodeParent);
 
             if (supposedAnccestors.Contains(supposedBPMNFlowNodeChild)) return true;
 
-            return supposedAnccestors.Any(x => IsAncestorOf(x, supposedBPMNFlowNodeChild));
+            return supposedAnccestors.Any(x => IsAncestorOf(x, supposedBPMNFlowNodeChild, visited));
         }
 
         public int GetNumberOfIncomingFlows(BPMNFlowNode nodeId)
@@ -318,9 +322,9 @@ namespace Evdatia.BPMN2WF.BPMN.Model
         public BPMNFlowNodesBlock GetBPMNSubProcess(BPMNFlowNode flowStart, BPMNFlowNode flowEnd)
         {
             var allNodes = new List<BPMNFlowNode> {flowStart};
-            // Collects everything reachable from the start except the end node; nodes beyond the
-            // end are still included if reachable another way.
-            allNodes.AddRange(BPMNFlowNodes.Where(x => IsAncestorOf(flowStart, x) && x != flowEnd));
+            // Collects everything reachable from the start without passing the end node, which is
+            // left out too.
+            allNodes.AddRange(BPMNFlowNodes.Where(x => IsAncestorOf(flowStart, x, new HashSet<BPMNFlowNode> { flowEnd }) && x != flowEnd));
             var bpmnProcessFlowNodes = new Dictionary<BPMNFlowNode, IList<BPMNFlowNode>>();
             IDictionary<string, BPMNSequenceFlow> bpmnSquenceFlows = _bpmnSequenceFlows;
 

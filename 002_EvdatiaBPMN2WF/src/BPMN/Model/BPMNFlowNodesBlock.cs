@@ -259,9 +259,10 @@ namespace Evdatia.BPMN2WF.BPMN.Model
             {
                 return this;
             }
+            // A sub-block that opens at this block's entry becomes the entry of the result.
             var output = new BPMNFlowNodesBlock
             (
-                FlowNodeIn
+                Equals(FlowNodeIn, bpmnProcessBlock.FlowNodeIn) ? bpmnProcessBlock : FlowNodeIn
             );
             foreach (var each in _bpmnFlowNodes)
             {
@@ -309,15 +310,19 @@ namespace Evdatia.BPMN2WF.BPMN.Model
         }
 
         /// <summary>
-        /// Recursive reachability. The recursion has no visited set, so a cycle between the two
-        /// nodes never ends.
+        /// Recursive reachability. Each node is followed once, so a cycle ends; nodes already in
+        /// the given set are not followed.
         /// </summary>
-        public bool IsAncestorOf(BPMNFlowNode supposedBPMNFlowNodeParent, BPMNFlowNode supposedBPMNFlowNodeChild)
+        public bool IsAncestorOf(BPMNFlowNode supposedBPMNFlowNodeParent, BPMNFlowNode supposedBPMNFlowNodeChild,
+            ISet<BPMNFlowNode> visited = null)
         {
+            visited = visited ?? new HashSet<BPMNFlowNode>();
+            if (!visited.Add(supposedBPMNFlowNodeParent))
+                return false;
             var targets = GetTargetBPMNFlowNodes(supposedBPMNFlowNodeParent);
             if (targets.Contains(supposedBPMNFlowNodeChild))
                 return true;
-            return targets.Any(x => IsAncestorOf(x, supposedBPMNFlowNodeChild));
+            return targets.Any(x => IsAncestorOf(x, supposedBPMNFlowNodeChild, visited));
         }
 
         public int GetNumberOfIncomingFlows(BPMNFlowNode nodeId)
@@ -383,9 +388,9 @@ namespace Evdatia.BPMN2WF.BPMN.Model
         public BPMNFlowNodesBlock GetBPMNSubProcess(BPMNFlowNode flowStart, BPMNFlowNode flowEnd)
         {
             var nodes = new List<BPMNFlowNode>() { flowStart };
-            // Collects flowStart plus all nodes reachable from it, excluding flowEnd, so the
+            // Collects flowStart plus all nodes reachable from it without passing flowEnd, so the
             // sub-block stops just before the converging node.
-            nodes.AddRange(BPMNFlowNodes.Where(x => IsAncestorOf(flowStart, x) && x != flowEnd));
+            nodes.AddRange(BPMNFlowNodes.Where(x => IsAncestorOf(flowStart, x, new HashSet<BPMNFlowNode> { flowEnd }) && x != flowEnd));
 
             var flowNodes = new Dictionary<BPMNFlowNode, IList<BPMNFlowNode>>();
             IDictionary<string, BPMNSequenceFlow> sequenceFlows = _bpmnSequenceFlows;

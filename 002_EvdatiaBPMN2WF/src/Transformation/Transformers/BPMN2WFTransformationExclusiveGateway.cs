@@ -11,8 +11,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
     /// <summary>
     /// Builds a flowchart for a gateway block. A start step runs a Sequence of If activities that
     /// write the chosen case key into FlowDecisionVariable. A FlowSwitch&lt;string&gt; then
-    /// branches on that key. Per-call state lives in fields, and _cache is kept across calls on one
-    /// instance.
+    /// branches on that key. Per-call state lives in fields, reset by each call.
     /// </summary>
     public class BPMN2WFTransformationExclusiveGateway : IBPMN2WFTransformation
     {
@@ -46,7 +45,9 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
 
 
             // When the block has an exit node, the switch is the exit. A step that equals NodeOut
-            // replaces it below.
+            // replaces it below. Nothing of an earlier call is kept.
+            _flowOut = null;
+            _cache.Clear();
             if (processBlock.NodeOut != null)
             {
                 _flowOut = _flowSwitch;

@@ -19,7 +19,8 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
             var bpmnFlowTransformer = ctx.BPMN2WFTransformations.Get(processBlock.FlowNodeIn);
             // The entry node's activity is always first, so Activities[0] below is its result.
             sequence.Activities.Add(bpmnFlowTransformer.Transform(ctx, processBlock.FlowNodeIn).Result);
-            TransformRecursive(sequence, ctx, processBlock, processBlock.GetNextNodesInFlowFrom(processBlock.FlowNodeIn));
+            TransformRecursive(sequence, ctx, processBlock, processBlock.GetNextNodesInFlowFrom(processBlock.FlowNodeIn),
+                new HashSet<BPMNFlowNode> { processBlock.FlowNodeIn });
             
             // Result, first and last activity; the list is never empty because the entry was added
             // above.
@@ -27,20 +28,21 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
         }
 
         private static void TransformRecursive(Sequence sequence, IBPMN2WFTransformationContext ctx, BPMNFlowNodesBlock processBlock,
-            IEnumerable<BPMNFlowNode> flowNodes)
+            IEnumerable<BPMNFlowNode> flowNodes, ISet<BPMNFlowNode> visited)
         {
             // Depth-first: each successor is followed to the end before its sibling, so branches
-            // come out one after another. A node reachable by two paths is transformed and added
-            // once per path, and a cycle never ends.
+            // come out one after another. A node reachable by two paths, or again through a loop,
+            // is transformed and added once.
             foreach (var each in flowNodes)
             {
+                if (!visited.Add(each)) continue;
                 var transformerNode = ctx.BPMN2WFTransformations.Get(each);
 
                 var transformResult = transformerNode.Transform(ctx, each);
                 sequence.Activities.Add(transformResult.Result);
 
                 var nextNodes2 = processBlock.GetNextNodesInFlowFrom(each);
-                TransformRecursive(sequence, ctx, processBlock, nextNodes2);
+                TransformRecursive(sequence, ctx, processBlock, nextNodes2, visited);
             }
         }
     }

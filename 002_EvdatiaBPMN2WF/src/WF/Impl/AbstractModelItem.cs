@@ -55,8 +55,8 @@ namespace Evdatia.BPMN2WF.WF.Impl
 
             AbstractModelItem firstChild = ModelItemFactory.Create(ImmediateChildren[0], InnerViewStateService, InnerViewService);
 
-            // This uses the stored ShapeSize, while AlignChildren uses the rendered ActualWidth,
-            // so the two can disagree when the view state has no size.
+            // This uses the stored ShapeSize, while AlignChildren uses the rendered ActualWidth;
+            // with no stored size the two agree.
             double actualCenterX = ShapeLocation.X + ShapeSize.Width / 2;
             double actualCenterY = ShapeLocation.Y + ShapeSize.Height;
             double newChildCenterX = firstChild.ShapeLocation.X + firstChild.ShapeSize.Width / 2;
@@ -127,8 +127,8 @@ namespace Evdatia.BPMN2WF.WF.Impl
         }
 
 		/// <summary>
-		/// If the view state holds no size, the cast or the lookup can throw, and Size.Empty is
-		/// returned instead of propagating the error.
+		/// If the view state holds no size, the cast or the lookup can throw, and the rendered size
+		/// is returned instead.
 		/// </summary>
 		public virtual Size ShapeSize
         {
@@ -140,7 +140,7 @@ namespace Evdatia.BPMN2WF.WF.Impl
                 }
                 catch
                 {
-                    return Size.Empty;
+                    return new Size(ActualWidth, ActualHeight);
                 }
             }
             set

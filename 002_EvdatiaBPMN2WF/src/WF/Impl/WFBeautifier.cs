@@ -1,3 +1,4 @@
+using System;
 using System.Activities.Presentation;
 using System.Activities.Presentation.Model;
 using System.Windows;
@@ -43,18 +44,19 @@ namespace Evdatia.BPMN2WF.WF.Impl
         /// </summary>
         private Point FixPositionAndConnectors(AbstractModelItem currentItem)
         {
-            currentItem.AlignChildren();
+            var maxPosition = currentItem.AlignChildren();
             currentItem.ResetConnector();
 
-            var maxPosition = new Point();
 
-
-            // Each child's result replaces the previous one, so the last child's point is
+            // The furthest bottom-right corner of the placed child and of every item below it is
             // returned. With no children the result is (0, 0).
             foreach (ModelItem eachItem in currentItem.ImmediateChildren)
-                maxPosition =
+            {
+                var position =
                     FixPositionAndConnectors(ModelItemFactory.Create(eachItem, _wfWorkflowDesigner.ViewStateService,
                        _wfWorkflowDesigner.WfActivityDesigner.ViewService));
+                maxPosition = new Point(Math.Max(maxPosition.X, position.X), Math.Max(maxPosition.Y, position.Y));
+            }
             return maxPosition;
         }
     }
