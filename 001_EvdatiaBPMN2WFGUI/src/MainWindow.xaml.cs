@@ -79,10 +79,11 @@ namespace Evdatia.BPMN2WF.GUI
             //Toolbox
             var tbc = ToolboxUtils.CreateToolboxControl();
 
+            // The views of an earlier workflow leave the grid before the new ones come in.
+            DesignerGrid.Children.Clear();
+
             //Toolbox
             Grid.SetColumn(tbc, 0);
-            // Each call adds new children to the grid, so opening a second workflow stacks
-            // controls on top of the earlier ones.
             DesignerGrid.Children.Add(tbc);
 
             //Designer

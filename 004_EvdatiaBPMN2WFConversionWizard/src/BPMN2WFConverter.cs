@@ -152,10 +152,11 @@ namespace Evdatia.BPMN2WF.ConversionWizard
         {
           string filename = fileDialog.FileName;
           _viewModel.BpmnFileName = filename;
-          var file = File.OpenRead(filename);
-          var reader = new StreamReader(file);
-          _viewModel.BpmnFileContent = reader.ReadToEnd();
-          file.Close();
+          using (var file = File.OpenRead(filename))
+          {
+            var reader = new StreamReader(file);
+            _viewModel.BpmnFileContent = reader.ReadToEnd();
+          }
         }
       }
       catch (Exception ex)
@@ -200,10 +201,11 @@ namespace Evdatia.BPMN2WF.ConversionWizard
         {
           string filename = fileDialog.FileName;
           _viewModel.MappingConfigurationFilename = filename;
-          var file = File.OpenRead(filename);
-          var reader = new StreamReader(file);
-          _viewModel.MappingConfiguration = reader.ReadToEnd();
-          file.Close();
+          using (var file = File.OpenRead(filename))
+          {
+            var reader = new StreamReader(file);
+            _viewModel.MappingConfiguration = reader.ReadToEnd();
+          }
         }
       }
       catch (Exception ex)

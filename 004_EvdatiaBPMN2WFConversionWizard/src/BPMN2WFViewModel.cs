@@ -223,8 +223,8 @@ namespace Evdatia.BPMN2WF.ConversionWizard
     }
 
     /// <summary>
-    /// Flush writes the model into Text. Any failure, including a missing designer, is swallowed so
-    /// the wizard still closes; Wf4FileContent then keeps its earlier value.
+    /// Flush writes the model into Text. A failure, including a missing designer after a failed
+    /// conversion, is shown through ErrorText and the wizard stays open.
     /// </summary>
     private void DoFinish()
     {
@@ -233,8 +233,10 @@ namespace Evdatia.BPMN2WF.ConversionWizard
         WorkflowDesigner.Flush();
         Wf4FileContent = WorkflowDesigner.Text;        
       }
-      catch
+      catch (Exception ex)
       {
+        ErrorText = ex.Message;
+        return;
       }
 
       CloseMe = true;
@@ -286,6 +288,7 @@ namespace Evdatia.BPMN2WF.ConversionWizard
           CurrentStep = WizardStep.ChooseProperties;
           break;
         case WizardStep.ConversionFinished:
+          NotifyPropertyChanged("CleanWorkflowDesigner");
           DoConvert();
           CurrentStep = WizardStep.ConversionPreview;
           break;
@@ -406,17 +409,19 @@ namespace Evdatia.BPMN2WF.ConversionWizard
       }
       catch (Exception ex)
       {
+        // No designer of an earlier conversion is left to be finished.
+        WorkflowDesigner = null;
         ErrorText = ex.Message;
       }
     }
 
     /// <summary>
-    /// Non-ASCII characters are turned into '?' by ASCIIEncoding before XmlSerializer reads the
-    /// bytes. Exceptions reach DoConvert, which shows them as ErrorText.
+    /// The content is handed to XmlSerializer as UTF-8 bytes, so any character is kept. Exceptions
+    /// reach DoConvert, which shows them as ErrorText.
     /// </summary>
     private WorkflowDesigner Convert2Wf(string bpmnContent)
     {
-      var encoder = new ASCIIEncoding();
+      var encoder = new UTF8Encoding();
       byte[] data = encoder.GetBytes(bpmnContent);
       var serializer = new XmlSerializer(typeof(tDefinitions));
       var bpmn = (tDefinitions) serializer.Deserialize(new MemoryStream(data));

@@ -13,9 +13,12 @@ namespace Evdatia.BPMN2WF.ConversionWizard
     /// </summary>
     public void RunStarted(object automationObject, Dictionary<string, string> replacementsDictionary, WizardRunKind runKind, object[] customParams)
     {
-      ChooseBPMNStep stepsForm = new ChooseBPMNStep();
-      stepsForm.ShowDialog();
-      string workflowXaml = stepsForm.WorkflowXamlContent;
+      string workflowXaml;
+      using (ChooseBPMNStep stepsForm = new ChooseBPMNStep())
+      {
+        stepsForm.ShowDialog();
+        workflowXaml = stepsForm.WorkflowXamlContent;
+      }
       replacementsDictionary.Add("$workflowXamlContent$", string.IsNullOrEmpty(workflowXaml) ? "empty" : workflowXaml);
       
     }

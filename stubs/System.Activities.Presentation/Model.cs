@@ -62,6 +62,8 @@ namespace System.Activities.Presentation.Model
 
         public abstract ModelItem SetValue(object value);
 
+        public abstract ModelItemDictionary Dictionary { get; }
+
         public static bool operator ==(ModelProperty first, ModelProperty second)
         {
             return ReferenceEquals(first, null) ? ReferenceEquals(second, null) : first.Equals(second);
@@ -81,6 +83,11 @@ namespace System.Activities.Presentation.Model
         {
             return base.GetHashCode();
         }
+    }
+
+    public abstract class ModelItemDictionary : ModelItem
+    {
+        public abstract ModelItem Add(object key, object value);
     }
 
     public abstract class ModelMemberCollection<TItemType, TFindType>
@@ -166,6 +173,46 @@ namespace System.Activities.Presentation.Model
                 var item = value as ModelItem;
                 _property.SetValue(_owner._instance, item != null ? item.GetCurrentValue() : value, null);
                 return Value;
+            }
+
+            public override ModelItemDictionary Dictionary
+            {
+                get { return new DictionaryItem(_owner._modelTreeManager, (Collections.IDictionary)_property.GetValue(_owner._instance, null)); }
+            }
+        }
+
+        /// <summary>The dictionary value of a property; what is added goes into the dictionary itself.</summary>
+        private sealed class DictionaryItem : ModelItemDictionary
+        {
+            private readonly ModelTreeManager _modelTreeManager;
+            private readonly Collections.IDictionary _dictionary;
+
+            public DictionaryItem(ModelTreeManager modelTreeManager, Collections.IDictionary dictionary)
+            {
+                _modelTreeManager = modelTreeManager;
+                _dictionary = dictionary;
+            }
+
+            public override ModelItem Add(object key, object value)
+            {
+                var item = value as ModelItem;
+                _dictionary.Add(key, item != null ? item.GetCurrentValue() : value);
+                return _modelTreeManager.CreateModelItem(this, _dictionary[key]);
+            }
+
+            public override object GetCurrentValue()
+            {
+                return _dictionary;
+            }
+
+            public override Type ItemType
+            {
+                get { return _dictionary.GetType(); }
+            }
+
+            public override ModelPropertyCollection Properties
+            {
+                get { return _modelTreeManager.CreateModelItem(null, _dictionary).Properties; }
             }
         }
     }

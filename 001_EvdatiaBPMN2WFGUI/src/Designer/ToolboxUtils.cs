@@ -104,12 +104,14 @@ namespace Evdatia.BPMN2WF.GUI.Designer
             var attrTableBuilder = new AttributeTableBuilder();
             // The resource stream name must match exactly, otherwise GetManifestResourceStream
             // yields null and the ResourceReader constructor fails.
-            var vsActivitiesResourceReader = new ResourceReader(vsActivitiesContainerAssembly.GetManifestResourceStream("Microsoft.VisualStudio.Activities.Resources.resources"));
-            // Only types in System.Activities.Statements get icons; activities from other
-            // assemblies, such as the messaging ones, keep their default look.
-            foreach (var activityType in typeof(Activity).Assembly.GetTypes().Where(t => t.Namespace == "System.Activities.Statements"))
+            using (var vsActivitiesResourceReader = new ResourceReader(vsActivitiesContainerAssembly.GetManifestResourceStream("Microsoft.VisualStudio.Activities.Resources.resources")))
             {
-                CreateToolboxBitmapAttributeForActivity(attrTableBuilder, vsActivitiesResourceReader, activityType);
+                // Only types in System.Activities.Statements get icons; activities from other
+                // assemblies, such as the messaging ones, keep their default look.
+                foreach (var activityType in typeof(Activity).Assembly.GetTypes().Where(t => t.Namespace == "System.Activities.Statements"))
+                {
+                    CreateToolboxBitmapAttributeForActivity(attrTableBuilder, vsActivitiesResourceReader, activityType);
+                }
             }
             MetadataStore.AddAttributeTable(attrTableBuilder.CreateTable());
         }

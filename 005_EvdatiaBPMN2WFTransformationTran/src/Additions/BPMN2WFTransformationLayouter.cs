@@ -111,7 +111,8 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
 		private static IDictionary<string, object> GetViewState(
 			ModelTreeManager mTreeMgr, ViewStateService vStateSrv, Flowchart flowchart, object each)
 		{
-			// A step without its own view state falls back to the flowchart's view state.
+			// A step without its own view state, and a switch, fall back to the flowchart's view
+			// state.
 			if (each is FlowStep) {
 				return GetViewState (mTreeMgr, vStateSrv, flowchart, ((FlowStep)each).Action) ??
 				       GetViewState (mTreeMgr, vStateSrv, flowchart, flowchart);
@@ -121,7 +122,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
 				return vStateSrv.RetrieveAllViewState (modelItem);
 			}
 			if (each is FlowSwitch<string>) {
-				GetViewState (mTreeMgr, vStateSrv, flowchart, flowchart);
+				return GetViewState (mTreeMgr, vStateSrv, flowchart, flowchart);
 			}
 			return null;
 		}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
@@ -14,7 +15,7 @@ namespace Evdatia.BPMN2WF.ConversionWizard
                            xmlns:dc='http://www.omg.org/spec/DD/20100524/DC' xmlns:xsi='http://www.w3.org/2001/XMLSchema-instance'>
                 <process id='test.process'>
                   <startEvent id='s' /><exclusiveGateway id='g' default='f3' />
-                  <task id='a' name='A' /><task id='b' name='B' /><task id='c' name='C' />
+                  <task id='a' name='A' /><task id='b' name='Bö' /><task id='c' name='C' />
                   <exclusiveGateway id='j' /><endEvent id='e' />
                   <sequenceFlow id='f0' sourceRef='s' targetRef='g' />
                   <sequenceFlow id='f1' sourceRef='g' targetRef='a'><conditionExpression xsi:type='tFormalExpression'>x &gt; 1</conditionExpression></sequenceFlow>
@@ -46,8 +47,27 @@ namespace Evdatia.BPMN2WF.ConversionWizard
             Assert.IsFalse(viewModel.ErrorActive, viewModel.ErrorText);
             StringAssert.Contains(viewModel.Wf4FileContent, "FlowSwitch");
             StringAssert.Contains(viewModel.Wf4FileContent, "A (id: a)");
+            StringAssert.Contains(viewModel.Wf4FileContent, "Bö (id: b)");
             // The end event's shape, scaled by 1.5.
             StringAssert.Contains(viewModel.Wf4FileContent, "60,450");
+        }
+
+        [TestMethod]
+        public void Previous_from_the_finished_step_cleans_the_designer_before_loading_anew()
+        {
+            var viewModel = new BPMN2WFViewModel { BpmnFileName = "test.bpmn", BpmnFileContent = Bpmn };
+            viewModel.Next();
+            viewModel.CurrentTransformator = viewModel.TransformatorList.Single(x => x.Name == "Advanced Converter");
+            viewModel.Next();
+            viewModel.Next();
+            Assert.AreEqual(BPMN2WFViewModel.WizardStep.ConversionFinished, viewModel.CurrentStep);
+            var commands = new List<string>();
+            viewModel.PropertyChanged += (sender, e) => commands.Add(e.PropertyName);
+
+            viewModel.Previous();
+
+            CollectionAssert.AreEqual(new[] { "CleanWorkflowDesigner", "LoadWorkflowDesigner" },
+                commands.Where(x => x.EndsWith("WorkflowDesigner")).ToList());
         }
 
         [TestMethod]

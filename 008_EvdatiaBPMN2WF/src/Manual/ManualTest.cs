@@ -34,9 +34,8 @@ namespace Evdatia.BPMN2WF.Manual
 
         private tDefinitions ToTDefinitions(string fileContent)
         {
-            // ASCII encoding turns any non-ASCII character in the file into '?' before the XML is
-            // deserialized.
-            var encoding = new ASCIIEncoding();
+            // UTF-8 keeps every character of the file when the XML is deserialized.
+            var encoding = new UTF8Encoding();
             var byteArray = encoding.GetBytes(fileContent);
             var xmlSerializer = new XmlSerializer(typeof(tDefinitions));
             return (tDefinitions)xmlSerializer.Deserialize(new MemoryStream(byteArray));

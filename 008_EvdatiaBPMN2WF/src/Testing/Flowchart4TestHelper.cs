@@ -78,7 +78,8 @@ namespace Evdatia.BPMN2WF.Testing
         }
 
         /// <summary>
-        /// Returns the switch, its default step, and the step set on Cases, in that order.
+        /// Returns the switch, its default step, and the step added to Cases under "Case", in that
+        /// order.
         /// </summary>
         public ModelItem[] CreateExclusiveGateway()
         {
@@ -87,10 +88,9 @@ namespace Evdatia.BPMN2WF.Testing
             nodes[0] = _lastNode = _lastNode.Properties["Next"].Value;
 
             _lastNode.Properties["Default"].SetValue(new FlowStep());
-            _lastNode.Properties["Cases"].SetValue(new FlowStep());
 
             nodes[1] = _lastNode.Properties["Default"].Value;
-            nodes[2] = _lastNode.Properties["Cases"].Value;
+            nodes[2] = _lastNode.Properties["Cases"].Dictionary.Add("Case", new FlowStep());
 
             // set the insertion point to the Case-Node
             _lastNode = nodes[2];

@@ -91,5 +91,18 @@ namespace Evdatia.BPMN2WF.Testing
             Assert.AreSame(boolNode[2], boolNode[0].Properties["False"].Value);
         }
 
+        [TestMethod]
+        public void CreateStartNode_CreateExclusiveGateway()
+        {
+            ModelItem startNode = _sut.CreateStartNode();
+            ModelItem[] gateway = _sut.CreateExclusiveGateway();
+
+            Assert.AreSame(gateway[0], startNode.Properties["Next"].Value);
+            Assert.AreSame(gateway[1], gateway[0].Properties["Default"].Value);
+            Assert.AreSame(gateway[2].GetCurrentValue(), ((FlowSwitch<string>)gateway[0].GetCurrentValue()).Cases["Case"]);
+            // The insertion point moves to the case step.
+            Assert.AreSame(_sut.CreateNextNode(), gateway[2].Properties["Next"].Value);
+        }
+
     }
 }

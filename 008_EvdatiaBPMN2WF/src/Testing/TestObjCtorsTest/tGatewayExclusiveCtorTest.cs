@@ -68,7 +68,7 @@ namespace Evdatia.BPMN2WF.Testing.TestObjCtorsTest
             // its value.
             Assert.IsNotNull(withParams[0].id);
             tSequenceFlow seqFlow = (tSequenceFlow)withParams[0];
-            seqFlow.sourceRef = "id";
+            Assert.AreEqual("id", seqFlow.sourceRef);
             Assert.IsNotNull(seqFlow.conditionExpression);
             Assert.AreEqual("expression", seqFlow.conditionExpression.Text[0]);
         }
@@ -95,9 +95,9 @@ namespace Evdatia.BPMN2WF.Testing.TestObjCtorsTest
             _sut.ThenTask(typeof(tUserTask), "id1", "name2");
 
             tUserTask tTask = (tUserTask)withParams[0];
-            tTask.id = "id1";
-            tTask.name = "name2";
-            seqFlow.targetRef = tTask.id;
+            Assert.AreEqual("id1", tTask.id);
+            Assert.AreEqual("name2", tTask.name);
+            Assert.AreEqual(tTask.id, seqFlow.targetRef);
         }
 
 
@@ -119,12 +119,12 @@ namespace Evdatia.BPMN2WF.Testing.TestObjCtorsTest
             var seqFlow = (tSequenceFlow)withParams[0];
             _sut.ThenTask(typeof(tUserTask), "id1", "name2");
             var tTask = (tUserTask)withParams[0];
-            tTask.id = "id1";
-            tTask.name = "name2";
-            seqFlow.targetRef = tTask.id;
+            Assert.AreEqual("id1", tTask.id);
+            Assert.AreEqual("name2", tTask.name);
+            Assert.AreEqual(tTask.id, seqFlow.targetRef);
 
             var tExclusiveGateway = _sut.Create();
-            tExclusiveGateway.@default = seqFlow.id;
+            Assert.AreEqual(seqFlow.id, tExclusiveGateway.@default);
         }
     }
 }

@@ -119,8 +119,8 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
 
         /// <summary>
         /// A FlowStep uses its action's view state, then falls back to the enclosing flowchart's
-        /// state. An Activity is looked up directly. Anything else, including
-        /// FlowSwitch&lt;string&gt;, returns null.
+        /// state. An Activity is looked up directly. A FlowSwitch&lt;string&gt; takes the
+        /// flowchart's state. Anything else returns null.
         /// </summary>
         private static IDictionary<string, object> GetViewState(ModelTreeManager mTreeMgr,
             ViewStateService vStateSrv, Flowchart flowchart, object each)
@@ -140,7 +140,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
 
             if (each is FlowSwitch<String>)
             {
-                var viewState = GetViewState(mTreeMgr, vStateSrv, flowchart, flowchart);
+                return GetViewState(mTreeMgr, vStateSrv, flowchart, flowchart);
             }
             return null;
 
