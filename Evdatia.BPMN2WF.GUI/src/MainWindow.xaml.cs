@@ -49,11 +49,11 @@ namespace Evdatia.BPMN2WF.GUI
             var result = dialog.ShowDialog();
             if (result == true)
             {
-                var f = dialog.FileName;
+                var fileName = dialog.FileName;
                 // WfDesigner is only assigned by LoadDesigner, so saving before a wizard run has
                 // produced a workflow has no designer to save from.
-                _viewModel.WfDesigner.Save(f);
-                MessageBox.Show("Workflow File saved." + Environment.NewLine + @"Filename: " + f, "Workflow saved");
+                _viewModel.WfDesigner.Save(fileName);
+                MessageBox.Show("Workflow File saved." + Environment.NewLine + @"Filename: " + fileName, "Workflow saved");
             }
         }
 
@@ -77,14 +77,14 @@ namespace Evdatia.BPMN2WF.GUI
         private void LoadDesigner()
         {
             //Toolbox
-            var tbc = ToolboxUtils.CreateToolboxControl();
+            var toolboxControl = ToolboxUtils.CreateToolboxControl();
 
             // The views of an earlier workflow leave the grid before the new ones come in.
             DesignerGrid.Children.Clear();
 
             //Toolbox
-            Grid.SetColumn(tbc, 0);
-            DesignerGrid.Children.Add(tbc);
+            Grid.SetColumn(toolboxControl, 0);
+            DesignerGrid.Children.Add(toolboxControl);
 
             //Designer
             _viewModel.WfDesigner = WorkflowDesignerUtils.CreateWorkflowDesigner(BPMN2WFViewModel.xamlTempFile);

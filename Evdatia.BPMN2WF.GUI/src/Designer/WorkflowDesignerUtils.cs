@@ -18,9 +18,9 @@ namespace Evdatia.BPMN2WF.GUI.Designer
         /// </summary>
         public static WorkflowDesigner CreateWorkflowDesigner(string filename)
         {
-            var wfd = new WorkflowDesigner();
-            wfd.Load(filename);
-            return wfd;
+            var workflowDesigner = new WorkflowDesigner();
+            workflowDesigner.Load(filename);
+            return workflowDesigner;
         }
 
     }

@@ -24,7 +24,7 @@ namespace Evdatia.BPMN2WF.GUI.Designer
             LoadToolboxIconsForBuiltInActivities();
 
             //Toolbox
-            var tbc = new ToolboxControl();
+            var toolboxControl = new ToolboxControl();
             var toolboxCategory = new ToolboxCategory("My Activities");
             toolboxCategory.Add(new ToolboxItemWrapper(typeof(UserTask)));
             toolboxCategory.Add(new ToolboxItemWrapper(typeof(TerminateEndEvent)));
@@ -84,16 +84,16 @@ namespace Evdatia.BPMN2WF.GUI.Designer
 
             // Categories appear in the order they are added here, not the order they are built
             // above.
-            tbc.Categories.Add(toolboxCategory);
-            tbc.Categories.Add(toolBoxCategoryPrimitives);
-            tbc.Categories.Add(toolBoxCategoryControlFlow);
-            tbc.Categories.Add(toolBoxCategoryErrorHandling);
-            tbc.Categories.Add(toolBoxCategoryFlowchart);
-            tbc.Categories.Add(toolBoxCategoryRuntime);
-            tbc.Categories.Add(toolBoxCategoryTransaction);
-            tbc.Categories.Add(toolBoxCategoryCollection);
-            tbc.Categories.Add(toolBoxCategoryMessaging);
-            return tbc;
+            toolboxControl.Categories.Add(toolboxCategory);
+            toolboxControl.Categories.Add(toolBoxCategoryPrimitives);
+            toolboxControl.Categories.Add(toolBoxCategoryControlFlow);
+            toolboxControl.Categories.Add(toolBoxCategoryErrorHandling);
+            toolboxControl.Categories.Add(toolBoxCategoryFlowchart);
+            toolboxControl.Categories.Add(toolBoxCategoryRuntime);
+            toolboxControl.Categories.Add(toolBoxCategoryTransaction);
+            toolboxControl.Categories.Add(toolBoxCategoryCollection);
+            toolboxControl.Categories.Add(toolBoxCategoryMessaging);
+            return toolboxControl;
         }
 
         private static void LoadToolboxIconsForBuiltInActivities()
