@@ -20,19 +20,19 @@ public static class BPMN2WFFactory
         // simplifier, and the exception handler last. The outermost layer therefore reports
         // failures from every layer with the failing node. Layout happens only when definitions
         // are given.
-        IBPMN2WFTransformations bpmn2wFTransformations = new BPMN2WFTransformationsCacheWrapper(registry);
-        bpmn2wFTransformations = new BPMN2WFTransformationsResultsCollectorWrapper(bpmn2wFTransformations);
+        IBPMN2WFTransformations bpmn2WFTransformations = new BPMN2WFTransformationsCacheWrapper(registry);
+        bpmn2WFTransformations = new BPMN2WFTransformationsResultsCollectorWrapper(bpmn2WFTransformations);
         if (tDefinitions != null)
         {
-            bpmn2wFTransformations = new BPMN2WFTransformationsLayouterWrapper(bpmn2wFTransformations, 
+            bpmn2WFTransformations = new BPMN2WFTransformationsLayouterWrapper(bpmn2WFTransformations, 
                 new BPMNElementVisualFactory().Create(tDefinitions));
         }
         if (simplifyWFModel)
         {
-            bpmn2wFTransformations = new BPMN2WFTransformationsSimplifierWrapper(bpmn2wFTransformations);
+            bpmn2WFTransformations = new BPMN2WFTransformationsSimplifierWrapper(bpmn2WFTransformations);
         }
-        bpmn2wFTransformations = new BPMN2WFTransformationsExceptionHandlerWrapper(bpmn2wFTransformations);
-        return new BPMN2WFImpl(bpmn2wFTransformations);
+        bpmn2WFTransformations = new BPMN2WFTransformationsExceptionHandlerWrapper(bpmn2WFTransformations);
+        return new BPMN2WFImpl(bpmn2WFTransformations);
     }
 
 }

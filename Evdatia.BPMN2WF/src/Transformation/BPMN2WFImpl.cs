@@ -39,9 +39,9 @@ namespace Evdatia.BPMN2WF.Transformation
             bpmnProcess = processBlock;
 			var workflowDesigner = new WorkflowDesigner();
 
-			var lambda = new ActivityBuilder() { Name = bpmnProcess.FullQualifiedName };
+			var activityBuilder = new ActivityBuilder() { Name = bpmnProcess.FullQualifiedName };
 
-			workflowDesigner.Load(lambda);
+			workflowDesigner.Load(activityBuilder);
 
 			var modelService = workflowDesigner.Context.Services.GetService<ModelService>();
 			var modelTreeManager = workflowDesigner.Context.Services.GetService<ModelTreeManager>();

@@ -36,7 +36,7 @@ namespace Evdatia.BPMN2WF.WF.Impl
       /*---Testsetup---*/
       _sut = new ModelItemUtils(_fcBuilder.Root, null);
       /*---Testrun---*/
-      IList<ModelItem> modelItems = _sut.ImmediateChilds;
+      IList<ModelItem> modelItems = _sut.ImmediateChildren;
       /*---Testassertion---*/
       Assert.AreEqual(1, modelItems.Count);
       Assert.AreSame(_fcBuilder.Implementation, modelItems[0]);
@@ -53,7 +53,7 @@ namespace Evdatia.BPMN2WF.WF.Impl
       ModelItem lStartNode = _fcBuilder.CreateStartNode();
       _sut = new ModelItemUtils(_fcBuilder.Implementation, null);
       /*---Testrun---*/
-      IList<ModelItem> modelItems = _sut.ImmediateChilds;
+      IList<ModelItem> modelItems = _sut.ImmediateChildren;
       /*---Testassertion---*/
       Assert.AreEqual(1, modelItems.Count);
       Assert.AreSame(lStartNode, modelItems[0]);
@@ -70,7 +70,7 @@ namespace Evdatia.BPMN2WF.WF.Impl
       ModelItem lNextNode = _fcBuilder.CreateNextNode();
       _sut = new ModelItemUtils(lStartNode, null);
       /*---Testrun---*/
-      IList<ModelItem> modelItems = _sut.ImmediateChilds;
+      IList<ModelItem> modelItems = _sut.ImmediateChildren;
       /*---Testassertion---*/
       Assert.AreEqual(1, modelItems.Count);
       Assert.AreSame(lNextNode, modelItems[0]);
@@ -89,7 +89,7 @@ namespace Evdatia.BPMN2WF.WF.Impl
       ModelItem[] nodes = _fcBuilder.CreateTrueAndFalse();
       _sut = new ModelItemUtils(nodes[0], null);
       /*---Testrun---*/
-      IList<ModelItem> modelItems = _sut.ImmediateChilds;
+      IList<ModelItem> modelItems = _sut.ImmediateChildren;
       /*---Testassertion---*/
       Assert.AreEqual(2, modelItems.Count);
       Assert.IsNotNull(modelItems.FirstOrDefault(x => x == nodes[1]));

@@ -295,9 +295,9 @@ namespace Evdatia.BPMN2WF.BPMN.Model
                 {
                     // Throws if NodeOut is not a key of the result, for instance when it was
                     // removed as an inner node.
-                    var l = output._bpmnFlowNodes[bpmnProcessBlock.NodeOut];
+                    var flowNodeOut = output._bpmnFlowNodes[bpmnProcessBlock.NodeOut];
                     output._bpmnFlowNodes.Remove(bpmnProcessBlock.NodeOut);
-                    output._bpmnFlowNodes[bpmnProcessBlock] = l;
+                    output._bpmnFlowNodes[bpmnProcessBlock] = flowNodeOut;
                 }
                 catch (Exception ex)
                 {
@@ -339,8 +339,8 @@ namespace Evdatia.BPMN2WF.BPMN.Model
         {
             BPMNFlowNode output = null;
             var targetNodes = GetTargetBPMNFlowNodes(flowNode);
-            var flowNodesDivergenci = GetFlowNodesFrom(flowNode).Where(x => GetNumberOfIncomingFlows(x) > 1);
-            foreach (var each in flowNodesDivergenci)
+            var convergingFlowNodes = GetFlowNodesFrom(flowNode).Where(x => GetNumberOfIncomingFlows(x) > 1);
+            foreach (var each in convergingFlowNodes)
             {
                 var a = GetNumAncestorsOf(targetNodes, each);
                 if (a > 1)

@@ -12,8 +12,8 @@ public class BPMN2WFTransformationDummyActivity : IBPMN2WFTransformation
     /// </summary>
     public BPMNTransformationResult Transform(IBPMN2WFTransformationContext ctx, BPMNFlowNode flowNode)
     {
-        var cva = new DummyActivity();
-        return new BPMNTransformationResult(cva, cva, cva);
+        var dummyActivity = new DummyActivity();
+        return new BPMNTransformationResult(dummyActivity, dummyActivity, dummyActivity);
     }
 }
 

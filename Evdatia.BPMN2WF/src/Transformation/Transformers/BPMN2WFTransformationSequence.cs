@@ -41,8 +41,8 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
                 var transformResult = transformerNode.Transform(ctx, each);
                 sequence.Activities.Add(transformResult.Result);
 
-                var nextNodes2 = processBlock.GetNextNodesInFlowFrom(each);
-                TransformRecursive(sequence, ctx, processBlock, nextNodes2, visited);
+                var nextNodes = processBlock.GetNextNodesInFlowFrom(each);
+                TransformRecursive(sequence, ctx, processBlock, nextNodes, visited);
             }
         }
     }

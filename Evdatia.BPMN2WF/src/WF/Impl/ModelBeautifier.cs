@@ -24,14 +24,14 @@ namespace Evdatia.BPMN2WF.WF.Impl
             Size parentSize = (Size)viewStateService.RetrieveViewState(parent, "ShapeSize");
 
 			ModelItemUtils utils = new ModelItemUtils(parent, activityDesignerViewService);
-            IList<ModelItem> childs = utils.ImmediateChilds;
+            IList<ModelItem> children = utils.ImmediateChildren;
             List<PointCollection> connectors = new List<PointCollection>();
 
             // CALCULATE CHILD'S POSITION AND CONNECTORS POINTS
-            foreach (ModelItem child in childs)
+            foreach (ModelItem child in children)
             {
-                CalculatePosition(child, childs, parentLocation, parentSize, activityDesignerViewService, viewStateService);
-                connectors.Add(CalculateConnector(child, childs, parentLocation, parentSize, activityDesignerViewService, viewStateService));
+                CalculatePosition(child, children, parentLocation, parentSize, activityDesignerViewService, viewStateService);
+                connectors.Add(CalculateConnector(child, children, parentLocation, parentSize, activityDesignerViewService, viewStateService));
             }
 
             // STORE CONNECTORS' POINTS
@@ -45,25 +45,25 @@ namespace Evdatia.BPMN2WF.WF.Impl
                 viewStateService.StoreViewStateWithUndo(parent, "FalseConnector", connectors[1]);
             }
 
-            // BEAUTIFY CHILDS RECURSIVELY
-            foreach (ModelItem child in childs)
+            // BEAUTIFY CHILDREN RECURSIVELY
+            foreach (ModelItem child in children)
             {
                 Connect(child, viewStateService, activityDesignerViewService);
             }
         }
 
-        private static void CalculatePosition(ModelItem child, IList<ModelItem> childs, Point parentLocation, Size parentSize, ViewService viewService, ViewStateService viewStateService)
+        private static void CalculatePosition(ModelItem child, IList<ModelItem> children, Point parentLocation, Size parentSize, ViewService viewService, ViewStateService viewStateService)
         {
             // Only a single child is repositioned. Branch children keep their positions.
-            if (childs.Count != 1) return;
+            if (children.Count != 1) return;
 
 			ModelItemUtils modelItemChild = new ModelItemUtils(child, viewService);
-            FrameworkElement reChild = modelItemChild.View;
+            FrameworkElement childView = modelItemChild.View;
             Point childLocation = (Point)viewStateService.RetrieveViewState(child, "ShapeLocation");
             Size childSize = (Size)viewStateService.RetrieveViewState(child, "ShapeSize");
-            WorkflowViewElement wf = reChild as WorkflowViewElement;
-            double childActualHeight = wf.ActualHeight;
-            double childActualWidth = wf.ActualWidth;
+            WorkflowViewElement childViewElement = childView as WorkflowViewElement;
+            double childActualHeight = childViewElement.ActualHeight;
+            double childActualWidth = childViewElement.ActualWidth;
             double parentCenterX = parentLocation.X + parentSize.Width / 2;
             double parentCenterY = parentLocation.Y + parentSize.Height;
             double childCenterX = parentCenterX - childActualWidth / 2;
@@ -73,21 +73,21 @@ namespace Evdatia.BPMN2WF.WF.Impl
             viewStateService.StoreViewStateWithUndo(child, "ShapeLocation", new Point(childCenterX, childLocation.Y));
         }
 
-        private static PointCollection CalculateConnector(ModelItem child, IList<ModelItem> childs, Point parentLocation, Size parentSize, ViewService viewService, ViewStateService viewStateService)
+        private static PointCollection CalculateConnector(ModelItem child, IList<ModelItem> children, Point parentLocation, Size parentSize, ViewService viewService, ViewStateService viewStateService)
         {
             PointCollection points = new PointCollection();
 
 			ModelItemUtils modelItemChild = new ModelItemUtils(child, viewService);
-            FrameworkElement reChild = modelItemChild.View;
+            FrameworkElement childView = modelItemChild.View;
             Point childLocation = (Point)viewStateService.RetrieveViewState(child, "ShapeLocation");
-            double childActualWidth = reChild.ActualWidth;
-            double childActualHeight = reChild.ActualHeight;
+            double childActualWidth = childView.ActualWidth;
+            double childActualHeight = childView.ActualHeight;
             double parentCenterX = parentLocation.X + parentSize.Width / 2;
             double parentCenterY = parentLocation.Y + parentSize.Height;
             double childCenterX = childLocation.X + (childActualWidth / 2);
             double childCenterY = childLocation.Y;
 
-            if (childs.Count == 1)
+            if (children.Count == 1)
             {
                 double middle = parentCenterY + (childCenterY - parentCenterY) / 2;
                 points.Add(new Point(parentCenterX, parentCenterY));
@@ -98,13 +98,13 @@ namespace Evdatia.BPMN2WF.WF.Impl
             // The first of two children gets a connector leaving the parent's left edge at
             // mid-height, and the second one leaving the right edge. Both run horizontally to the
             // child's centre, then down to its top.
-            if (childs.Count == 2 && child == childs[0])
+            if (children.Count == 2 && child == children[0])
             {
                 points.Add(new Point(parentLocation.X, parentLocation.Y + parentSize.Height / 2));
                 points.Add(new Point(childCenterX, parentLocation.Y + parentSize.Height / 2));
                 points.Add(new Point(childCenterX, childCenterY));
             }
-            else if (childs.Count == 2 && child == childs[1])
+            else if (children.Count == 2 && child == children[1])
             {
                 points.Add(new Point(parentLocation.X + parentSize.Width, parentLocation.Y + parentSize.Height / 2));
                 points.Add(new Point(childCenterX, parentLocation.Y + parentSize.Height / 2));

@@ -15,12 +15,12 @@ namespace Evdatia.BPMN2WF.WF.Impl
 	public class ModelItemUtils
 	{
 		private readonly ModelItem _modelItem;
-		private readonly ViewService _vSrv;
+		private readonly ViewService _viewService;
 
 		public ModelItemUtils(ModelItem modelItem, ViewService viewService)
 		{
 			_modelItem = modelItem;
-			_vSrv = viewService;
+			_viewService = viewService;
 		}
 
 		public ModelItem InnerItem
@@ -45,7 +45,7 @@ namespace Evdatia.BPMN2WF.WF.Impl
 		/// Children are collected in a fixed key order, and Connect relies on this order to pick
 		/// the True branch before the False branch.
 		/// </summary>
-		public IList<ModelItem> ImmediateChilds
+		public IList<ModelItem> ImmediateChildren
 		{
 			get
 			{
@@ -82,7 +82,7 @@ namespace Evdatia.BPMN2WF.WF.Impl
 
 				return mdlActionProperty != null && mdlActionProperty.View != null
 					 ? (FrameworkElement)mdlActionProperty.View
-					 : (FrameworkElement)_vSrv.GetView(_modelItem);
+					 : (FrameworkElement)_viewService.GetView(_modelItem);
 			}
 		}
 	}

@@ -35,10 +35,10 @@ public class BPMN2WFTransformationCache : BPMN2WFTransformationDelegateBaseImpl
         {
             return Cache[flowNode];
         }
-        var t = Delegate.Transform(ctx, flowNode);
+        var result = Delegate.Transform(ctx, flowNode);
 
-        Cache[flowNode] = t;
-        return t;
+        Cache[flowNode] = result;
+        return result;
     }
 }
 
