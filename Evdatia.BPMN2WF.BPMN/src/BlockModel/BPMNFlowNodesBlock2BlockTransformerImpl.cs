@@ -28,34 +28,34 @@ namespace Evdatia.BPMN2WF.BPMN.BlockModel
 
         private static void CreateBlock(BPMNFlowNodesBlock result, BPMNFlowNode flowNodeStart, BPMNFlowNodesBlock orgBpmnFlowNodesBlock)
         {
-            var currorgBpmnFlowNodesBlock = orgBpmnFlowNodesBlock;
-            IList<BPMNFlowNode> targetBPMNFlowNodes = currorgBpmnFlowNodesBlock.GetTargetBPMNFlowNodes(flowNodeStart);
+            var currentBpmnFlowNodesBlock = orgBpmnFlowNodesBlock;
+            IList<BPMNFlowNode> targetBPMNFlowNodes = currentBpmnFlowNodesBlock.GetTargetBPMNFlowNodes(flowNodeStart);
 
-            var tobeCreatedBlocks = new List<BPMNFlowNode>();
+            var createdBlocks = new List<BPMNFlowNode>();
 
             // A target is linked only if it has at most one incoming flow (or the start is already
             // a block), and only if the start itself has at most one incoming flow.
             foreach (BPMNFlowNode eachBPMNFlowNode in targetBPMNFlowNodes)
-                if (currorgBpmnFlowNodesBlock.GetNumberOfIncomingFlows(eachBPMNFlowNode) <= 1 ||
+                if (currentBpmnFlowNodesBlock.GetNumberOfIncomingFlows(eachBPMNFlowNode) <= 1 ||
                     flowNodeStart is BPMNFlowNodesBlock)
-                    if (currorgBpmnFlowNodesBlock.GetNumberOfIncomingFlows(flowNodeStart) <= 1)
+                    if (currentBpmnFlowNodesBlock.GetNumberOfIncomingFlows(flowNodeStart) <= 1)
                     {
                         var blockCreated = CreateFlowNode(flowNodeStart, eachBPMNFlowNode,
-                            currorgBpmnFlowNodesBlock);
-                        tobeCreatedBlocks.Add(blockCreated);
+                            currentBpmnFlowNodesBlock);
+                        createdBlocks.Add(blockCreated);
 
                         result.AddFlow(flowNodeStart, blockCreated);
                         // The reduced block replaces the current one for the remaining targets and
                         // for the second pass below.
-                        currorgBpmnFlowNodesBlock = currorgBpmnFlowNodesBlock.Reduce(blockCreated);
-                        CreateBlock(result, blockCreated, currorgBpmnFlowNodesBlock);
+                        currentBpmnFlowNodesBlock = currentBpmnFlowNodesBlock.Reduce(blockCreated);
+                        CreateBlock(result, blockCreated, currentBpmnFlowNodesBlock);
                     }
 
             // The second pass walks again from each created node, using the last reduced block
             // rather than the original.
-            foreach (BPMNFlowNode eachBPMNFlowNode in tobeCreatedBlocks)
+            foreach (BPMNFlowNode eachBPMNFlowNode in createdBlocks)
             {
-                CreateBlock(result, eachBPMNFlowNode, currorgBpmnFlowNodesBlock);
+                CreateBlock(result, eachBPMNFlowNode, currentBpmnFlowNodesBlock);
             }
 
             int numberOfTargetFlowNodes = orgBpmnFlowNodesBlock.GetTargetBPMNFlowNodes(flowNodeStart).Count;

@@ -254,11 +254,11 @@ namespace Evdatia.BPMN2WF.BPMN.Model
             // the parent ends; nodes already in the given set are not followed.
             visited = visited ?? new HashSet<BPMNFlowNode>();
             if (!visited.Add(supposedBPMNFlowNodeParent)) return false;
-            IList<BPMNFlowNode> supposedAnccestors = GetTargetBPMNFlowNodes(supposedBPMNFlowNodeParent);
+            IList<BPMNFlowNode> supposedAncestors = GetTargetBPMNFlowNodes(supposedBPMNFlowNodeParent);
 
-            if (supposedAnccestors.Contains(supposedBPMNFlowNodeChild)) return true;
+            if (supposedAncestors.Contains(supposedBPMNFlowNodeChild)) return true;
 
-            return supposedAnccestors.Any(x => IsAncestorOf(x, supposedBPMNFlowNodeChild, visited));
+            return supposedAncestors.Any(x => IsAncestorOf(x, supposedBPMNFlowNodeChild, visited));
         }
 
         public int GetNumberOfIncomingFlows(BPMNFlowNode nodeId)
@@ -281,13 +281,13 @@ namespace Evdatia.BPMN2WF.BPMN.Model
                 GetFlowNodesFrom(flowNode).Where(x => GetNumberOfIncomingFlows(x) > 1);
             foreach (BPMNFlowNode bpmnFlowNodeCandidate in flowNodesWithNumberOfIncomingFlows)
             {
-                int numAncestorsOfCandidateBest = GetNumAncestorsOf(targetFlowNodes, bpmnFlowNodeCandidate);
-                if (numAncestorsOfCandidateBest > 1)
+                int numAncestorsOfCandidate = GetNumAncestorsOf(targetFlowNodes, bpmnFlowNodeCandidate);
+                if (numAncestorsOfCandidate > 1)
                 {
                     // On the first qualifying candidate the best is null, which counts zero
                     // ancestors, so any count above one replaces it.
-                    int numAncestorsOfCandidateBestBest = GetNumAncestorsOf(targetFlowNodes, bpmnFlowNodeCandidateBest);
-                    if (numAncestorsOfCandidateBest > numAncestorsOfCandidateBestBest)
+                    int numAncestorsOfCandidateBest = GetNumAncestorsOf(targetFlowNodes, bpmnFlowNodeCandidateBest);
+                    if (numAncestorsOfCandidate > numAncestorsOfCandidateBest)
                         bpmnFlowNodeCandidateBest = bpmnFlowNodeCandidate;
                 }
             }

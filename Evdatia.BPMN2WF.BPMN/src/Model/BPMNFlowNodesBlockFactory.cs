@@ -12,7 +12,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
 {
     public class BPMNFlowNodesBlockFactory
     {
-        private readonly BPMNProcessFactoryParams _bpmnMFacParams;
+        private readonly BPMNProcessFactoryParams _bpmnModelFactoryParams;
 
         public BPMNFlowNodesBlockFactory() : this(new BPMNProcessFactoryParams(new BPMNSequenceFlowFactoryImpl(),
             new BPMNFlowNodeFactoryImpl(), new BPMNArgumentFactoryImpl()))
@@ -21,7 +21,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
 
         public BPMNFlowNodesBlockFactory(BPMNProcessFactoryParams bpmnModelFactoryParams)
         {
-            _bpmnMFacParams = bpmnModelFactoryParams;
+            _bpmnModelFactoryParams = bpmnModelFactoryParams;
         }
 
         public BPMNFlowNodesBlock CreateBPMNFlowNodesBlock(tDefinitions tDefinitions)
@@ -31,16 +31,16 @@ namespace Evdatia.BPMN2WF.BPMN.Model
             tProcess tBpmnProcess = (tProcess) tDefinitions.Items.FirstOrDefault(
                 x => typeof (tProcess).IsAssignableFrom(x.GetType()));
 
-            var listBPMNArguments = _bpmnMFacParams.BpmnModelFactory
+            var listBPMNArguments = _bpmnModelFactoryParams.BpmnModelFactoryBpmnArgument
                 .CreateArguments(tDefinitions, tBpmnProcess,
-                    _bpmnMFacParams);
+                    _bpmnModelFactoryParams);
             // Sequence flows are built before the flow nodes, because the node factory takes the
             // flow list.
-            var listBPMNSequenceFlows = _bpmnMFacParams.BpmnModelFactoryBpmnSequenceFlow
-                .CreateBPMNSequenceFlows(tBpmnProcess, _bpmnMFacParams);
-            var listBPMNFlowNodes = _bpmnMFacParams.BpmnModelFactoryBpmnFlowNode
+            var listBPMNSequenceFlows = _bpmnModelFactoryParams.BpmnModelFactoryBpmnSequenceFlow
+                .CreateBPMNSequenceFlows(tBpmnProcess, _bpmnModelFactoryParams);
+            var listBPMNFlowNodes = _bpmnModelFactoryParams.BpmnModelFactoryBpmnFlowNode
                 .CreateBPMNFlowNodes(tBpmnProcess,
-                    listBPMNSequenceFlows, _bpmnMFacParams);
+                    listBPMNSequenceFlows, _bpmnModelFactoryParams);
 
             BPMNFlowNode startNode = listBPMNFlowNodes.FirstOrDefault(x => x.TElement is tStartEvent);
 

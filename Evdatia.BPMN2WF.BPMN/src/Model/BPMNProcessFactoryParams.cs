@@ -8,17 +8,17 @@ namespace Evdatia.BPMN2WF.BPMN.Model
     {
         public BPMNProcessFactoryParams(BPMNSequenceFlowFactory bpmnModelFactoryBpmnSequenceFlow,
                                         BPMNFlowNodeFactory bpmnModelFactoryBPMNFlowNode,
-                                        BPMNArgumentFactory bpmnModelFactory)
+                                        BPMNArgumentFactory bpmnModelFactoryBpmnArgument)
         {
             BpmnModelFactoryBpmnSequenceFlow = bpmnModelFactoryBpmnSequenceFlow;
             BpmnModelFactoryBpmnFlowNode = bpmnModelFactoryBPMNFlowNode;
-            BpmnModelFactory = bpmnModelFactory;
+            BpmnModelFactoryBpmnArgument = bpmnModelFactoryBpmnArgument;
         }
 
         public BPMNSequenceFlowFactory BpmnModelFactoryBpmnSequenceFlow { get; set; }
 
         public BPMNFlowNodeFactory BpmnModelFactoryBpmnFlowNode { get; set; }
 
-        public BPMNArgumentFactory BpmnModelFactory { get; set; }
+        public BPMNArgumentFactory BpmnModelFactoryBpmnArgument { get; set; }
     }
 }

@@ -20,7 +20,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
 
 		private List<BPMNArgument> _bpmnProcArgs;
 
-		private BPMNProcessFactoryParams _bpmnMFacParams;
+		private BPMNProcessFactoryParams _bpmnModelFactoryParams;
 
 		[TestInitialize]
 		public void SetUp()
@@ -28,8 +28,8 @@ namespace Evdatia.BPMN2WF.BPMN.Model
 			_bpmnFlowNodes = new List<BPMNFlowNode>();
 			_bpmnSeqFlows = new List<BPMNSequenceFlow>();
 			_bpmnProcArgs = new List<BPMNArgument>();
-			_bpmnMFacParams = new BPMNModelFactoryParamsCtor().WithBPMNProcessArguments(_bpmnProcArgs).WithBPMNFlowNodes(_bpmnFlowNodes).WithBPMNSequenceFlows(_bpmnSeqFlows).Create();
-			_sut = new BPMNFlowNodesBlockFactory(_bpmnMFacParams);
+			_bpmnModelFactoryParams = new BPMNModelFactoryParamsCtor().WithBPMNProcessArguments(_bpmnProcArgs).WithBPMNFlowNodes(_bpmnFlowNodes).WithBPMNSequenceFlows(_bpmnSeqFlows).Create();
+			_sut = new BPMNFlowNodesBlockFactory(_bpmnModelFactoryParams);
 		}
 
 		[TestMethod]

@@ -19,7 +19,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
     private tFlowNode _flowNode2;
     private tSequenceFlow _tSeqFlow;
     private BPMNArgumentFactory _bpmnMFacArgs;
-    private BPMNProcessFactoryParams _bpmnMFacParams;
+    private BPMNProcessFactoryParams _bpmnModelFactoryParams;
 
     [TestInitialize]
     public void SetUp()
@@ -31,7 +31,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
       // A stub, so argument calls without a set-up return default values and the count-only tests
       // need no set-up at all.
       _bpmnMFacArgs = MockRepository.GenerateStub<BPMNArgumentFactory>();
-      _bpmnMFacParams = new BPMNModelFactoryParamsCtor()
+      _bpmnModelFactoryParams = new BPMNModelFactoryParamsCtor()
         .With(_bpmnMFacArgs)
         .Create();
       _sut = new BPMNFlowNodeFactoryImpl();
@@ -50,7 +50,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
         .Create();
       var bpmnSeqFlows = new List<BPMNSequenceFlow>();
       /*---Testrun---*/
-      var facFlowNodes = _sut.CreateBPMNFlowNodes(tpProcess, bpmnSeqFlows, _bpmnMFacParams);
+      var facFlowNodes = _sut.CreateBPMNFlowNodes(tpProcess, bpmnSeqFlows, _bpmnModelFactoryParams);
       /*---Testassertion---*/
       Assert.AreEqual(0,facFlowNodes.Count);
     }
@@ -68,7 +68,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
         .Create();
       var bpmnSeqFlows = new List<BPMNSequenceFlow>();
       /*---Testrun---*/
-      var facFlowNodes = _sut.CreateBPMNFlowNodes(tpProcess, bpmnSeqFlows, _bpmnMFacParams);
+      var facFlowNodes = _sut.CreateBPMNFlowNodes(tpProcess, bpmnSeqFlows, _bpmnModelFactoryParams);
       /*---Testassertion---*/
       Assert.AreEqual(1,facFlowNodes.Count);
     }
@@ -93,7 +93,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
         .Create();
       var bpmnSeqFlows = new List<BPMNSequenceFlow>{bpmnSeqFlow1, bpmnSeqFlow2};
       /*---Testrun---*/
-      var facFlowNodes = _sut.CreateBPMNFlowNodes(tpProcess, bpmnSeqFlows, _bpmnMFacParams);
+      var facFlowNodes = _sut.CreateBPMNFlowNodes(tpProcess, bpmnSeqFlows, _bpmnModelFactoryParams);
       /*---Testassertion---*/
       Assert.AreEqual(1, facFlowNodes.Count);
       Assert.AreSame(_flowNode1, facFlowNodes[0].TElement);
@@ -124,7 +124,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
         .Create();
       var bpmnSeqFlows = new List<BPMNSequenceFlow>{seqFlow1,seqFlow2,seqFlow3,seqFlow4};
       /*---Testrun---*/
-      var facFlowNodes = _sut.CreateBPMNFlowNodes(tpProcess, bpmnSeqFlows, _bpmnMFacParams);
+      var facFlowNodes = _sut.CreateBPMNFlowNodes(tpProcess, bpmnSeqFlows, _bpmnModelFactoryParams);
       /*---Testassertion---*/
       Assert.AreEqual(2, facFlowNodes.Count);
       Assert.AreSame(_flowNode1, facFlowNodes[0].TElement);
@@ -154,7 +154,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
       _bpmnMFacArgs.Expect(x => x.CreateArgumentsIn(_flowNode2)).Return(iArgsIn2);
       _bpmnMFacArgs.Expect(x => x.CreateArgumentsOut(_flowNode2)).Return(iArgsOut2);
       /*---Testrun---*/
-      var facFlowNodes = _sut.CreateBPMNFlowNodes(tpProcess, seqFlows, _bpmnMFacParams);
+      var facFlowNodes = _sut.CreateBPMNFlowNodes(tpProcess, seqFlows, _bpmnModelFactoryParams);
       /*---Testassertion---*/
       Assert.AreSame(iArgsIn1, facFlowNodes[0].ArgumentsIn);
       Assert.AreSame(iArgsOut1, facFlowNodes[0].ArgumentsOut);

@@ -6,7 +6,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model {
 	[TestClass]
 	public class BPMNProcessFactoryBPMNSequenceFlowTest {
 		BPMNSequenceFlowFactory _sut;
-		BPMNProcessFactoryParams _bpmnMFacParams;
+		BPMNProcessFactoryParams _bpmnModelFactoryParams;
 		tProcessCtor _tProcessCtor;
 		tSequenceFlow _tSeqFlow1, _tSeqFlow2;
 
@@ -16,7 +16,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model {
 			_tSeqFlow2 = new tSequenceFlowCtor().Create();
 
 			_tProcessCtor = new tProcessCtor();
-			_bpmnMFacParams = new BPMNModelFactoryParamsCtor().Create();
+			_bpmnModelFactoryParams = new BPMNModelFactoryParamsCtor().Create();
 			_sut = new BPMNSequenceFlowFactoryImpl();
 		}
 
@@ -26,7 +26,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model {
 		/// </summary>
 		void PerformTestBPMNSequenceFlows(params tSequenceFlow[] tSequenceFlows) {
 			var tProcess = _tProcessCtor.With(tSequenceFlows).Create();
-			var result = _sut.CreateBPMNSequenceFlows(tProcess, _bpmnMFacParams);
+			var result = _sut.CreateBPMNSequenceFlows(tProcess, _bpmnModelFactoryParams);
 
 			Assert.AreEqual(tSequenceFlows.Length, result.Count);
 			for (int i = 0; i < tSequenceFlows.Length; ++i) {

@@ -19,7 +19,7 @@ namespace Evdatia.BPMN2WF.Testing.TestObjCtorsTest {
       BPMNProcessFactoryParams pars = _sut.Create();
 
       Assert.IsNotNull(pars);
-      Assert.IsNotNull(pars.BpmnModelFactory);
+      Assert.IsNotNull(pars.BpmnModelFactoryBpmnArgument);
       Assert.IsNotNull(pars.BpmnModelFactoryBpmnFlowNode);
       Assert.IsNotNull(pars.BpmnModelFactoryBpmnSequenceFlow);
     }
@@ -36,9 +36,9 @@ namespace Evdatia.BPMN2WF.Testing.TestObjCtorsTest {
         _sut.
           WithBPMNProcessArguments(arguments).
           Create();
-      Assert.AreSame(arguments, pars.BpmnModelFactory.CreateArguments(null, null, null));
-      Assert.AreSame(arguments, pars.BpmnModelFactory.CreateArgumentsIn(null));
-      Assert.AreSame(arguments, pars.BpmnModelFactory.CreateArgumentsOut(null));
+      Assert.AreSame(arguments, pars.BpmnModelFactoryBpmnArgument.CreateArguments(null, null, null));
+      Assert.AreSame(arguments, pars.BpmnModelFactoryBpmnArgument.CreateArgumentsIn(null));
+      Assert.AreSame(arguments, pars.BpmnModelFactoryBpmnArgument.CreateArgumentsOut(null));
     }
 
     [TestMethod]
@@ -85,7 +85,7 @@ namespace Evdatia.BPMN2WF.Testing.TestObjCtorsTest {
         _sut.
           With(argumentFactory).
           Create();
-      Assert.AreSame(argumentFactory, pars.BpmnModelFactory);
+      Assert.AreSame(argumentFactory, pars.BpmnModelFactoryBpmnArgument);
     }
     
   }

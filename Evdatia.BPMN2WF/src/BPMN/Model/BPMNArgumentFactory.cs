@@ -11,7 +11,7 @@ public abstract class BPMNArgumentFactory
 {
 
     public abstract IList<BPMNArgument> CreateArguments(tDefinitions tDefinitions, tProcess tProcess,
-                                                              BPMNProcessFactoryParams bpmnMFacParams);
+                                                              BPMNProcessFactoryParams bpmnModelFactoryParams);
 
     public abstract IList<BPMNArgument> CreateArgumentsIn(tFlowElement tFlowElement);
 

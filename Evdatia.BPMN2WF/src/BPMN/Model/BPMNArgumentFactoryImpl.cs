@@ -10,7 +10,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
         /// The process's own data inputs and outputs, each typed string.
         /// </summary>
         public override IList<BPMNArgument> CreateArguments(tDefinitions tDefinitions, tProcess tProcess,
-                                                            BPMNProcessFactoryParams bpmnMFacParams)
+                                                            BPMNProcessFactoryParams bpmnModelFactoryParams)
         {
             var result = new List<BPMNArgument>();
             if (tProcess.ioSpecification == null) return result;

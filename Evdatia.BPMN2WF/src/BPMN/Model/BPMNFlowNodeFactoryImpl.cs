@@ -13,7 +13,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
         public override IList<BPMNFlowNode> CreateBPMNFlowNodes(tProcess tProcess, IList<BPMNSequenceFlow> bpmnSequenceFlows,
                                                                 BPMNProcessFactoryParams bpmnModelFactoryParams)
         {
-            var argumentFactory = bpmnModelFactoryParams.BpmnModelFactory;
+            var argumentFactory = bpmnModelFactoryParams.BpmnModelFactoryBpmnArgument;
             return tProcess.GetTFlowNodes()
                 .Select(x => new BPMNFlowNode(x, argumentFactory.CreateArgumentsIn(x), argumentFactory.CreateArgumentsOut(x)))
                 .ToList();

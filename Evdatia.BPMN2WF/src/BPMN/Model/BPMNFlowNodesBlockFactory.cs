@@ -7,7 +7,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
 {
     public class BPMNFlowNodesBlockFactory
     {
-        private readonly BPMNProcessFactoryParams _bpmnMFacParams;
+        private readonly BPMNProcessFactoryParams _bpmnModelFactoryParams;
 
         public BPMNFlowNodesBlockFactory()
             : this(new BPMNProcessFactoryParams(new BPMNSequenceFlowFactoryImpl(), new BPMNFlowNodeFactoryImpl(), new BPMNArgumentFactoryImpl()))
@@ -15,7 +15,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
 
         public BPMNFlowNodesBlockFactory(BPMNProcessFactoryParams bpmnModelFactoryParams)
         {
-            _bpmnMFacParams = bpmnModelFactoryParams;
+            _bpmnModelFactoryParams = bpmnModelFactoryParams;
         }
 
         /// <summary>
@@ -26,9 +26,9 @@ namespace Evdatia.BPMN2WF.BPMN.Model
         {
             tProcess process = (tProcess)tDefinitions.Items.FirstOrDefault(x => typeof(tProcess).IsAssignableFrom(x.GetType()));
 
-            IList<BPMNArgument> arguments = _bpmnMFacParams.BpmnModelFactory.CreateArguments(tDefinitions, process, _bpmnMFacParams);
-            IList<BPMNSequenceFlow> sequenceFlows = _bpmnMFacParams.BpmnModelFactoryBpmnSequenceFlow.CreateBPMNSequenceFlows(process, _bpmnMFacParams);
-            IList<BPMNFlowNode> bpmnFlowNodes = _bpmnMFacParams.BpmnModelFactoryBpmnFlowNode.CreateBPMNFlowNodes(process, sequenceFlows, _bpmnMFacParams);
+            IList<BPMNArgument> arguments = _bpmnModelFactoryParams.BpmnModelFactoryBpmnArgument.CreateArguments(tDefinitions, process, _bpmnModelFactoryParams);
+            IList<BPMNSequenceFlow> sequenceFlows = _bpmnModelFactoryParams.BpmnModelFactoryBpmnSequenceFlow.CreateBPMNSequenceFlows(process, _bpmnModelFactoryParams);
+            IList<BPMNFlowNode> bpmnFlowNodes = _bpmnModelFactoryParams.BpmnModelFactoryBpmnFlowNode.CreateBPMNFlowNodes(process, sequenceFlows, _bpmnModelFactoryParams);
 
             BPMNFlowNode startNode = bpmnFlowNodes.FirstOrDefault(x => x.TElement is tStartEvent);
 

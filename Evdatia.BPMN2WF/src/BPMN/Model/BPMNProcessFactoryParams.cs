@@ -6,15 +6,15 @@ namespace Evdatia.BPMN2WF.BPMN.Model
     /// </summary>
     public class BPMNProcessFactoryParams
     {
-        public BPMNProcessFactoryParams(BPMNSequenceFlowFactory bpmnModelFactoryBpmnSequenceFlow, BPMNFlowNodeFactory bpmnModelFactoryBPMNFlowNode, BPMNArgumentFactory bpmnModelFactory)
+        public BPMNProcessFactoryParams(BPMNSequenceFlowFactory bpmnModelFactoryBpmnSequenceFlow, BPMNFlowNodeFactory bpmnModelFactoryBPMNFlowNode, BPMNArgumentFactory bpmnModelFactoryBpmnArgument)
         {
             BpmnModelFactoryBpmnSequenceFlow = bpmnModelFactoryBpmnSequenceFlow;
             BpmnModelFactoryBpmnFlowNode = bpmnModelFactoryBPMNFlowNode;
-            BpmnModelFactory = bpmnModelFactory;
+            BpmnModelFactoryBpmnArgument = bpmnModelFactoryBpmnArgument;
         }
 
         public BPMNSequenceFlowFactory BpmnModelFactoryBpmnSequenceFlow { get; set; }
         public BPMNFlowNodeFactory BpmnModelFactoryBpmnFlowNode { get; set; }
-        public BPMNArgumentFactory BpmnModelFactory { get; set; }
+        public BPMNArgumentFactory BpmnModelFactoryBpmnArgument { get; set; }
     }
 }

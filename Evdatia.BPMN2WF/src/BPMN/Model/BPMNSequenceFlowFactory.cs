@@ -8,6 +8,6 @@ namespace Evdatia.BPMN2WF.BPMN.Model
 /// </summary>
 public abstract class BPMNSequenceFlowFactory
 {
-    public abstract IList<BPMNSequenceFlow> CreateBPMNSequenceFlows(tProcess tProcess, BPMNProcessFactoryParams bpmnMFacParams);
+    public abstract IList<BPMNSequenceFlow> CreateBPMNSequenceFlows(tProcess tProcess, BPMNProcessFactoryParams bpmnModelFactoryParams);
 }
 }

@@ -7,7 +7,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
 {
     public class BPMNSequenceFlowFactoryImpl : BPMNSequenceFlowFactory
     {
-        public override IList<BPMNSequenceFlow> CreateBPMNSequenceFlows(tProcess tProcess, BPMNProcessFactoryParams bpmnMFacParams)
+        public override IList<BPMNSequenceFlow> CreateBPMNSequenceFlows(tProcess tProcess, BPMNProcessFactoryParams bpmnModelFactoryParams)
         {
             // Exact type match, unlike GetTSequenceFlows, so subclasses are skipped. A null Items
             // array makes Where throw.
