@@ -252,10 +252,9 @@ namespace Evdatia.BPMN2WF.ConversionWizard
       {
         try
         {
-          var beutifier = new WFBeautifier(WorkflowDesigner);
-          WorkflowDesigner beutifyDesigner = beutifier.Beautify();
-          var file = xamlTempFile;
-          beutifyDesigner.Save(file);
+          var beautifier = new WFBeautifier(WorkflowDesigner);
+          WorkflowDesigner beautifiedDesigner = beautifier.Beautify();
+          beautifiedDesigner.Save(xamlTempFile);
           NotifyPropertyChanged("RefreshDesigner");
         }
         catch (Exception ex)

@@ -33,7 +33,7 @@ namespace Evdatia.BPMN2WF.ConversionWizard
       panelDesigner.Controls.Add(_ctrlHost);
 
       _bpmn2WFConverter = new BPMN2WFConverter();
-      _bpmn2WFConverter.PropertyChanged += _bpmn2wfConverter_PropertyChanged;
+      _bpmn2WFConverter.PropertyChanged += _bpmn2WFConverter_PropertyChanged;
 
       _ctrlHost.Child = _bpmn2WFConverter;
     }
@@ -42,7 +42,7 @@ namespace Evdatia.BPMN2WF.ConversionWizard
     /// Copies the converter's markup onto the form, where ProjectWizard reads it after ShowDialog
     /// returns. A true CloseMe disposes the form, which ends the dialog for both Finish and Cancel.
     /// </summary>
-    private void _bpmn2wfConverter_PropertyChanged(object sender, PropertyChangedEventArgs e)
+    private void _bpmn2WFConverter_PropertyChanged(object sender, PropertyChangedEventArgs e)
     {
       if (e.PropertyName == "WorkflowXamlContent")
       {
