@@ -9,7 +9,6 @@ using Evdatia.BPMN2WF.WF.Activities;
 using Evdatia.BPMN2WF.BPMN.Schemas;
 using Evdatia.BPMN2WF.BPMN.Utils;
 using System.Activities.Statements;
-using i = System.Linq.Enumerable;
 using ActivityStatements = System.Activities.Statements;
 using BPMN2WFTransformers = Evdatia.BPMN2WF.Transformation.Transformers;
 using Microsoft.VisualBasic.Activities;
@@ -67,7 +66,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
             var nextNodesInFlowFrom = processBlock.GetNextNodesInFlowFrom (processBlock.FlowNodeIn);
             foreach (var each in nextNodesInFlowFrom)
             {
-                var branch = CreateBranch2 (ctx, processBlock, each);
+                var branch = CreateBranchOrDefaultBranch (ctx, processBlock, each);
                 var decisionCaseFlowStep = branch.Item2.Result.ToFlowStep ();
                 _flowchart.Nodes.Add (decisionCaseFlowStep);
                 // The default branch has no expression id, so it goes to Default instead of Cases;
@@ -106,7 +105,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
         /// Picks the default or conditional branch builder; returns the (expression id, expression)
         /// pair, null for the default branch, with the branch's result.
         /// </summary>
-        private Tuple<Tuple<string, string>, BPMNTransformationResult> CreateBranch2(
+        private Tuple<Tuple<string, string>, BPMNTransformationResult> CreateBranchOrDefaultBranch(
             IBPMN2WFTransformationContext ctx,
             BPMNFlowNodesBlock processBlock,
             BPMNFlowNode each)

@@ -19,10 +19,10 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
         public BPMNTransformationResult Transform (
             IBPMN2WFTransformationContext ctx, BPMNFlowNode flowNode)
         {
-            var _writeLine =  new ActivityStatements.WriteLine {
+            var writeLine =  new ActivityStatements.WriteLine {
                 Text = flowNode.TElement.name
             };
-            return new BPMNTransformationResult (_writeLine, _writeLine, _writeLine);
+            return new BPMNTransformationResult (writeLine, writeLine, writeLine);
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
         public override BPMNTransformationResult Transform(IBPMN2WFTransformationContext ctx, BPMNFlowNode flowNode) {
             
             var viewStateService = ctx.WorkflowDesigner.Context.Services.GetService<ViewStateService>();
-            var mTreeMgr = ctx.WorkflowDesigner.Context.Services.GetService<ModelTreeManager>();
+            var modelTreeManager = ctx.WorkflowDesigner.Context.Services.GetService<ModelTreeManager>();
 
             // The delegate runs first, so layout applies to the finished activity tree.
             var result = Delegate.Transform(ctx, flowNode);
@@ -43,7 +43,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
 	        {
 				var flowchart = (Flowchart)activity;
 
-		        var flowchartViewState = GetViewState(mTreeMgr, viewStateService, flowchart, flowchart);
+		        var flowchartViewState = GetViewState(modelTreeManager, viewStateService, flowchart, flowchart);
 				// The flowchart is only placed from diagram bounds when the designer has no stored
 				// view state for it.
 				if (flowchartViewState == null)
@@ -52,7 +52,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
 					if (originBPMNVisualMetaData != null)
 					{
 						var bounds = originBPMNVisualMetaData.Bounds;
-						var modelItemOfFlowchart = mTreeMgr.CreateModelItem(null, activity);
+						var modelItemOfFlowchart = modelTreeManager.CreateModelItem(null, activity);
 						// Diagram coordinates are scaled by 1.5; for example bounds (100, 40) give
 						// a shape location of (150, 60).
 						viewStateService.StoreViewStateWithUndo(modelItemOfFlowchart, "ShapeLocation", new Point(bounds.X * 1.5, bounds.Y * 1.5));
@@ -61,13 +61,13 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
 
 				foreach (var each in flowchart.Nodes)
 				{
-					var viewState = GetViewState(mTreeMgr, viewStateService, flowchart, each);
+					var viewState = GetViewState(modelTreeManager, viewStateService, flowchart, each);
 					// An existing ShapeLocation is stored again with undo; otherwise the node
 					// falls back to the bounds of the block's entry element, so such nodes share
 					// one location.
 					if (viewState != null && viewState.ContainsKey("ShapeLocation"))
 					{
-						var modelItem = mTreeMgr.CreateModelItem(null, each);
+						var modelItem = modelTreeManager.CreateModelItem(null, each);
 						viewStateService.StoreViewStateWithUndo(modelItem, "ShapeLocation", viewState["ShapeLocation"]);
 
 					}
@@ -77,8 +77,8 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
 						if (originBPMNVisualMetaData != null)
 						{
 							var bounds = originBPMNVisualMetaData.Bounds;
-							var modelItemOfFlowchart = mTreeMgr.CreateModelItem(null, each);
-							viewStateService.StoreViewStateWithUndo(modelItemOfFlowchart, "ShapeLocation", new Point(bounds.X * 1.5, bounds.Y * 1.5));
+							var modelItem = modelTreeManager.CreateModelItem(null, each);
+							viewStateService.StoreViewStateWithUndo(modelItem, "ShapeLocation", new Point(bounds.X * 1.5, bounds.Y * 1.5));
 
 						}
 					}
@@ -91,8 +91,8 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
 				if (originBPMNVisualMetaData != null)
 				{
 					var bounds = originBPMNVisualMetaData.Bounds;
-					var modelItemOfFlowchart = mTreeMgr.CreateModelItem(null, activity);
-					viewStateService.StoreViewStateWithUndo(modelItemOfFlowchart, "ShapeLocation", new Point(bounds.X * 1.5, bounds.Y * 1.5));
+					var modelItem = modelTreeManager.CreateModelItem(null, activity);
+					viewStateService.StoreViewStateWithUndo(modelItem, "ShapeLocation", new Point(bounds.X * 1.5, bounds.Y * 1.5));
 
 				}
 	        }
@@ -109,20 +109,20 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
 		}
 
 		private static IDictionary<string, object> GetViewState(
-			ModelTreeManager mTreeMgr, ViewStateService vStateSrv, Flowchart flowchart, object each)
+			ModelTreeManager modelTreeManager, ViewStateService viewStateService, Flowchart flowchart, object each)
 		{
 			// A step without its own view state, and a switch, fall back to the flowchart's view
 			// state.
 			if (each is FlowStep) {
-				return GetViewState (mTreeMgr, vStateSrv, flowchart, ((FlowStep)each).Action) ??
-				       GetViewState (mTreeMgr, vStateSrv, flowchart, flowchart);
+				return GetViewState (modelTreeManager, viewStateService, flowchart, ((FlowStep)each).Action) ??
+				       GetViewState (modelTreeManager, viewStateService, flowchart, flowchart);
 			}
 			if (each is Activity) {
-				var modelItem = mTreeMgr.CreateModelItem (null, each);
-				return vStateSrv.RetrieveAllViewState (modelItem);
+				var modelItem = modelTreeManager.CreateModelItem (null, each);
+				return viewStateService.RetrieveAllViewState (modelItem);
 			}
 			if (each is FlowSwitch<string>) {
-				return GetViewState (mTreeMgr, vStateSrv, flowchart, flowchart);
+				return GetViewState (modelTreeManager, viewStateService, flowchart, flowchart);
 			}
 			return null;
 		}

@@ -56,13 +56,13 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
             // One branch per direct successor of the gateway.
             foreach (var each in processBlock.GetNextNodesInFlowFrom(processBlock.FlowNodeIn))
             {
-                var result = CreateBranch2(ctx, processBlock, each);
+                var result = CreateBranchOrDefaultBranch(ctx, processBlock, each);
 
                 var flowStep = result.Item2.Result.ToFlowStep();
                 _flowchart.Nodes.Add(flowStep);
 
                 // The default branch has no expression, so it becomes Default instead of a case.
-                // CreateBranch2 makes the same test.
+                // CreateBranchOrDefaultBranch makes the same test.
                 if (ctx.BPMNProcess.IsDefaultBranchOf(processBlock.FlowNodeIn, each.BPMNFlowNodeOrNodeIn()))
                 {
                     _flowSwitch.Default = flowStep;
@@ -94,7 +94,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
             return new BPMNTransformationResult(_flowchart, _flowchart.StartNode, _flowOut);
         }
 
-        private Tuple<Tuple<string, string>, BPMNTransformationResult> CreateBranch2(IBPMN2WFTransformationContext ctx,
+        private Tuple<Tuple<string, string>, BPMNTransformationResult> CreateBranchOrDefaultBranch(IBPMN2WFTransformationContext ctx,
             BPMNFlowNodesBlock processBlock, BPMNFlowNode each)
         {
             if(ctx.BPMNProcess.IsDefaultBranchOf(processBlock.FlowNodeIn, each.BPMNFlowNodeOrNodeIn()))

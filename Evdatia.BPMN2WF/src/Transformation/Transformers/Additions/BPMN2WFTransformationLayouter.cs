@@ -28,7 +28,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
         public override BPMNTransformationResult Transform(IBPMN2WFTransformationContext ctx, BPMNFlowNode flowNode)
         {
             var viewStateService = ctx.WorkflowDesigner.Context.Services.GetService<ViewStateService>();
-            var mTreeMgr = ctx.WorkflowDesigner.Context.Services.GetService<ModelTreeManager>();
+            var modelTreeManager = ctx.WorkflowDesigner.Context.Services.GetService<ModelTreeManager>();
 
             // Runs first, so the activity to position exists.
             var result = Delegate.Transform(ctx, flowNode);
@@ -41,7 +41,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
 
                 // The flowchart itself is placed only when it has no view state yet. Otherwise its
                 // existing state is kept.
-                var viewState = GetViewState(mTreeMgr, viewStateService, (Flowchart) activity, activity);
+                var viewState = GetViewState(modelTreeManager, viewStateService, (Flowchart) activity, activity);
                 if (viewState == null)
                 {
                     var bpmnElementVisualById = GetBPMNElementVisualById(flowNode.BPMNFlowNodeOrNodeIn().Id);
@@ -49,7 +49,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
                     {
                         var bounds = bpmnElementVisualById.Bounds;
 
-                        var modelItem = mTreeMgr.CreateModelItem(null, activity);
+                        var modelItem = modelTreeManager.CreateModelItem(null, activity);
                         // Diagram coordinates are scaled by 1.5; bounds at (100, 40) become (150,
                         // 60).
                         viewStateService.StoreViewStateWithUndo(modelItem,
@@ -62,11 +62,11 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
                 // undoable call. Other nodes fall back to the diagram bounds.
                 foreach (var each in fc.Nodes)
                 {
-                    var eachViewState = GetViewState(mTreeMgr, viewStateService, fc, each);
+                    var eachViewState = GetViewState(modelTreeManager, viewStateService, fc, each);
 
                     if (eachViewState != null && eachViewState.ContainsKey("ShapeLocation"))
                     {
-                        var modelItem = mTreeMgr.CreateModelItem(null, each);
+                        var modelItem = modelTreeManager.CreateModelItem(null, each);
                         viewStateService.StoreViewStateWithUndo(modelItem,
                             "ShapeLocation",
                             eachViewState["ShapeLocation"]);
@@ -80,7 +80,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
                         {
                             var bounds = bpmnElementVisualById.Bounds;
 
-                            var modelItem = mTreeMgr.CreateModelItem(null, each);
+                            var modelItem = modelTreeManager.CreateModelItem(null, each);
                             viewStateService.StoreViewStateWithUndo(modelItem,
                                 "ShapeLocation",
                                 new Point(bounds.X*1.5 , bounds.Y*1.5));
@@ -97,7 +97,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
                 {
                     var bounds = bpmnElementVisualById.Bounds;
 
-                    var modelItem = mTreeMgr.CreateModelItem(null, activity);
+                    var modelItem = modelTreeManager.CreateModelItem(null, activity);
                     viewStateService.StoreViewStateWithUndo(modelItem,
                         "ShapeLocation",
                         new Point(bounds.X*1.5 , bounds.Y*1.5));
@@ -122,25 +122,25 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
         /// state. An Activity is looked up directly. A FlowSwitch&lt;string&gt; takes the
         /// flowchart's state. Anything else returns null.
         /// </summary>
-        private static IDictionary<string, object> GetViewState(ModelTreeManager mTreeMgr,
-            ViewStateService vStateSrv, Flowchart flowchart, object each)
+        private static IDictionary<string, object> GetViewState(ModelTreeManager modelTreeManager,
+            ViewStateService viewStateService, Flowchart flowchart, object each)
         {
             if (each is FlowStep)
             {
-                return GetViewState(mTreeMgr, vStateSrv, flowchart, ((FlowStep) each).Action) ??
-                       GetViewState(mTreeMgr, vStateSrv, flowchart, flowchart);
+                return GetViewState(modelTreeManager, viewStateService, flowchart, ((FlowStep) each).Action) ??
+                       GetViewState(modelTreeManager, viewStateService, flowchart, flowchart);
             }
 
             if(each is Activity)
             {
-                var modelItem = mTreeMgr.CreateModelItem(null, each);
+                var modelItem = modelTreeManager.CreateModelItem(null, each);
 
-                return vStateSrv.RetrieveAllViewState(modelItem);
+                return viewStateService.RetrieveAllViewState(modelItem);
             }
 
             if (each is FlowSwitch<String>)
             {
-                return GetViewState(mTreeMgr, vStateSrv, flowchart, flowchart);
+                return GetViewState(modelTreeManager, viewStateService, flowchart, flowchart);
             }
             return null;
 
