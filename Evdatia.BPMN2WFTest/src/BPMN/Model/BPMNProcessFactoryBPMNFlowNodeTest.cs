@@ -18,7 +18,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
     private tFlowNode _flowNode1;
     private tFlowNode _flowNode2;
     private tSequenceFlow _tSeqFlow;
-    private BPMNArgumentFactory _bpmnMFacArgs;
+    private BPMNArgumentFactory _bpmnArgumentFactory;
     private BPMNProcessFactoryParams _bpmnModelFactoryParams;
 
     [TestInitialize]
@@ -30,9 +30,9 @@ namespace Evdatia.BPMN2WF.BPMN.Model
       _tSeqFlow = new tSequenceFlowCtor().Create();
       // A stub, so argument calls without a set-up return default values and the count-only tests
       // need no set-up at all.
-      _bpmnMFacArgs = MockRepository.GenerateStub<BPMNArgumentFactory>();
+      _bpmnArgumentFactory = MockRepository.GenerateStub<BPMNArgumentFactory>();
       _bpmnModelFactoryParams = new BPMNModelFactoryParamsCtor()
-        .With(_bpmnMFacArgs)
+        .With(_bpmnArgumentFactory)
         .Create();
       _sut = new BPMNFlowNodeFactoryImpl();
     }
@@ -149,10 +149,10 @@ namespace Evdatia.BPMN2WF.BPMN.Model
       var iArgsOut2 = new List<BPMNArgument>();
       // These Expect calls only set return values; nothing verifies them, so the checks rest on
       // the AreSame asserts below.
-      _bpmnMFacArgs.Expect(x => x.CreateArgumentsIn(_flowNode1)).Return(iArgsIn1);
-      _bpmnMFacArgs.Expect(x => x.CreateArgumentsOut(_flowNode1)).Return(iArgsOut1);
-      _bpmnMFacArgs.Expect(x => x.CreateArgumentsIn(_flowNode2)).Return(iArgsIn2);
-      _bpmnMFacArgs.Expect(x => x.CreateArgumentsOut(_flowNode2)).Return(iArgsOut2);
+      _bpmnArgumentFactory.Expect(x => x.CreateArgumentsIn(_flowNode1)).Return(iArgsIn1);
+      _bpmnArgumentFactory.Expect(x => x.CreateArgumentsOut(_flowNode1)).Return(iArgsOut1);
+      _bpmnArgumentFactory.Expect(x => x.CreateArgumentsIn(_flowNode2)).Return(iArgsIn2);
+      _bpmnArgumentFactory.Expect(x => x.CreateArgumentsOut(_flowNode2)).Return(iArgsOut2);
       /*---Testrun---*/
       var facFlowNodes = _sut.CreateBPMNFlowNodes(tpProcess, seqFlows, _bpmnModelFactoryParams);
       /*---Testassertion---*/

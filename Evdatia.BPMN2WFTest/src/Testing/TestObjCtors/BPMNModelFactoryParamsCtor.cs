@@ -11,26 +11,26 @@ namespace Evdatia.BPMN2WF.Testing.TestObjCtors
         private IList<BPMNArgument> _bpmnProcArgs;
         private IList<BPMNFlowNode> _bpmnFlowNodes;
         private IList<BPMNSequenceFlow> _bpmnSeqFlows;
-        private BPMNArgumentFactory _bpmnModelFactory;
+        private BPMNArgumentFactory _bpmnArgumentFactory;
 
 
         public BPMNProcessFactoryParams Create()
         {
-            var bpmnMFacSF = new BPMNModelFactoryBPMNSequenceFlowCtor()
+            var bpmnSequenceFlowFactory = new BPMNModelFactoryBPMNSequenceFlowCtor()
                 .With(_bpmnSeqFlows).Create();
 
-            var bpmnMFacFN = new BPMNModelFactoryBPMNFlowNodeCtor()
+            var bpmnFlowNodeFactory = new BPMNModelFactoryBPMNFlowNodeCtor()
                 .With(_bpmnFlowNodes).Create();
 
             // A factory given through With takes precedence, and then the process arguments are
             // ignored.
-            var bpmnMFacArgs =
-                _bpmnModelFactory
+            var bpmnArgumentFactory =
+                _bpmnArgumentFactory
                 ?? new BPMNModelFactoryBPMNArgumentCtor()
                 .WithBPMNProcessArguments(_bpmnProcArgs)
                 .Create();
 
-            return new BPMNProcessFactoryParams(bpmnMFacSF, bpmnMFacFN, bpmnMFacArgs);
+            return new BPMNProcessFactoryParams(bpmnSequenceFlowFactory, bpmnFlowNodeFactory, bpmnArgumentFactory);
         }
 
         public BPMNModelFactoryParamsCtor WithBPMNProcessArguments(IList<BPMNArgument> bpmnProcArgs)
@@ -51,9 +51,9 @@ namespace Evdatia.BPMN2WF.Testing.TestObjCtors
             return this;
         }
 
-        public BPMNModelFactoryParamsCtor With(BPMNArgumentFactory bpmnMFacArgs)
+        public BPMNModelFactoryParamsCtor With(BPMNArgumentFactory bpmnArgumentFactory)
         {
-            _bpmnModelFactory = bpmnMFacArgs;
+            _bpmnArgumentFactory = bpmnArgumentFactory;
             return this;
         }
     }

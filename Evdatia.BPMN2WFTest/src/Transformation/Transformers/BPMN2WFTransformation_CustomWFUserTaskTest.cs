@@ -14,7 +14,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
         BPMNFlowNode _bpmnFlowNode;
 
         // Test Parts
-        private BPMN2WFTranformationTester _tester;
+        private BPMN2WFTransformationTester _tester;
         private BPMN2WFTransformations4TestingCtor _bpmn2WfTransMappingsCtor;
 
         [TestInitialize]
@@ -40,7 +40,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
                     .WithDefault(typeof (BPMN2WFTransformationCustomWFUserTask));
 
             _tester =
-                new BPMN2WFTranformationTester()
+                new BPMN2WFTransformationTester()
                     .With(_bpmn2WfTransMappingsCtor)
                     .Create();
         }

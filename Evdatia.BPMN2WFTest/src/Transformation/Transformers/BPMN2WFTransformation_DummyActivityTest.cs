@@ -14,7 +14,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers {
   [TestClass]
   public class BPMN2WFTransformation_DummyActivityTest {
     private BPMNFlowNode _bpmnFlowNode;
-    private BPMN2WFTranformationTester _tester;
+    private BPMN2WFTransformationTester _tester;
     private BPMN2WFTransformations4TestingCtor _bpmn2WfTransMappingsCtor;
 
     [TestInitialize]
@@ -31,7 +31,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers {
         new BPMN2WFTransformations4TestingCtor().
           WithDefault(typeof(BPMN2WFTransformationDummyActivity));
       _tester =
-        new BPMN2WFTranformationTester().
+        new BPMN2WFTransformationTester().
           With(_bpmn2WfTransMappingsCtor).
           Create();
     }

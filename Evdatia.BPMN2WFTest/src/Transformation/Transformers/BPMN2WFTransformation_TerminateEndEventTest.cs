@@ -13,7 +13,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
     {
         private BPMNFlowNode _bpmnFlowNode;
 
-        private BPMN2WFTranformationTester _tester;
+        private BPMN2WFTransformationTester _tester;
         private BPMN2WFTransformations4TestingCtor _bpmn2WfTransMappingsCtor;
 
         [TestInitialize]
@@ -36,7 +36,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
             _bpmn2WfTransMappingsCtor = new BPMN2WFTransformations4TestingCtor()
                 .WithDefault(typeof (BPMN2WFTransformationTerminateEndEvent)); 
 
-            _tester = new BPMN2WFTranformationTester()
+            _tester = new BPMN2WFTransformationTester()
                 .With(_bpmn2WfTransMappingsCtor)
                 .Create();
         }

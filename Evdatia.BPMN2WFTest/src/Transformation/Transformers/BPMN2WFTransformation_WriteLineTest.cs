@@ -18,7 +18,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
 	public class BPMN2WFTransformation_WriteLineTest
 	{
 		private BPMNFlowNode _bpmnFlowNode;
-		private BPMN2WFTranformationTester _tester;
+		private BPMN2WFTransformationTester _tester;
 		BPMN2WFTransformations4TestingCtor _bpmn2WfTransMappingsCtor;
 		[TestInitialize]
 		public void SetUp()
@@ -36,7 +36,7 @@ namespace Evdatia.BPMN2WF.Transformation.Transformers
 
 			_bpmn2WfTransMappingsCtor = new BPMN2WFTransformations4TestingCtor()
 				.WithDefault(typeof(BPMN2WFTransformationWriteLine));
-			_tester = new BPMN2WFTranformationTester().With(_bpmn2WfTransMappingsCtor).Create();
+			_tester = new BPMN2WFTransformationTester().With(_bpmn2WfTransMappingsCtor).Create();
 		}
 
 		[TestMethod]

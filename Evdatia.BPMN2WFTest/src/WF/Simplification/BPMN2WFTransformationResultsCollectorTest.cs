@@ -1,6 +1,6 @@
 using Evdatia.BPMN2WF.Testing.TestObjCtors;
 using Evdatia.BPMN2WF.Transformation;
-using Evdatia.BPMN2WF.Transformation.Transformers.NoGoodName;
+using Evdatia.BPMN2WF.Transformation.Transformers.Additions;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Rhino.Mocks;
 

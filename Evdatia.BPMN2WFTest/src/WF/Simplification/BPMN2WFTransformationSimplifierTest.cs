@@ -3,7 +3,6 @@ using Evdatia.BPMN2WF.BPMN.Model;
 using Evdatia.BPMN2WF.Testing.TestObjCtors;
 using Evdatia.BPMN2WF.Transformation;
 using Evdatia.BPMN2WF.Transformation.Transformers.Additions;
-using Evdatia.BPMN2WF.Transformation.Transformers.NoGoodName;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Rhino.Mocks;
 

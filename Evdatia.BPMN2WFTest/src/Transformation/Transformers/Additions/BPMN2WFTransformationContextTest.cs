@@ -5,7 +5,7 @@ using Evdatia.BPMN2WF.Transformation;
 using Evdatia.BPMN2WF.Transformation.Transformers;
 using Evdatia.BPMN2WF.Transformation.Transformers.Additions;
 
-namespace Evdatia.BPMN2WF.Transformation.Transformers.NoGoodName
+namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
 {
     /// <summary>
     /// Tests that the context gives back the parts it was given, and that its result dictionary

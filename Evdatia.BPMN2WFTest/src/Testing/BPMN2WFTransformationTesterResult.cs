@@ -8,12 +8,12 @@ namespace Evdatia.BPMN2WF.Testing
     /// <summary>
     /// Holds the built activity and, when known, the transformation result of the converted node.
     /// </summary>
-    public class BPMN2WFTranformationTesterResult
+    public class BPMN2WFTransformationTesterResult
     {
         public Activity Activity { get; private set; }
         public BPMNTransformationResult BPMNTransformationResult { get; private set; }
 
-        public BPMN2WFTranformationTesterResult(BPMNTransformationResult bpmnTransformationResult, Activity activity)
+        public BPMN2WFTransformationTesterResult(BPMNTransformationResult bpmnTransformationResult, Activity activity)
         {
             BPMNTransformationResult = bpmnTransformationResult;
             Activity = activity;

@@ -4,7 +4,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 namespace Evdatia.BPMN2WF.BPMN.Model
 {
     [TestClass]
-    public class BPMNParameterSoRTest
+    public class BPMNArgumentTest
     {
         private BPMNArgument _sut;
 

@@ -10,7 +10,7 @@ namespace Evdatia.BPMN2WF.BPMN.Model
 	/// fill those same list instances after the factory is built.
 	/// </summary>
 	[TestClass]
-	public class BPMNFlowNodesBlockFactoryNoGoodNameYetTest
+	public class BPMNFlowNodesBlockFactoryTest
 	{
 		private BPMNFlowNodesBlockFactory _sut;
 

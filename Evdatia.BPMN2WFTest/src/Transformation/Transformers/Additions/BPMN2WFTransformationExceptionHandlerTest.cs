@@ -4,7 +4,7 @@ using Evdatia.BPMN2WF.Transformation.Transformers.Additions;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Rhino.Mocks;
 
-namespace Evdatia.BPMN2WF.Transformation.Transformers.NoGoodName
+namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
 {
 	[TestClass]
 	public class BPMN2WFTransformationExceptionHandlerTest : BPMN2WFTransformationDelegateBaseImplTestFixture<BPMN2WFTransformationExceptionHandler>

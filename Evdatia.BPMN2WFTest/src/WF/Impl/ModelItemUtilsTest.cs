@@ -13,7 +13,7 @@ namespace Evdatia.BPMN2WF.WF.Impl
   /// </summary>
   [TestClass]
   [TestCategory("RequiresWpf")] // needs the WPF designer's rendered views
-  public class ModelItemSoRTest
+  public class ModelItemUtilsTest
   {
     private Flowchart4TestHelper _fcBuilder;
     private ModelItemUtils _sut;

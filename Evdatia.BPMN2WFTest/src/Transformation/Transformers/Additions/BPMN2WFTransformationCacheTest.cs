@@ -5,7 +5,7 @@ using Evdatia.BPMN2WF.BPMN.Model;
 using Evdatia.BPMN2WF.Testing.TestObjCtors;
 using Evdatia.BPMN2WF.Transformation.Transformers.Additions;
 
-namespace Evdatia.BPMN2WF.Transformation.Transformers.NoGoodName {
+namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions {
 	[TestClass]
 	public class BPMN2WFTransformationCacheTest : BPMN2WFTransformationDelegateBaseImplTestFixture<BPMN2WFTransformationCache> {
 		IDictionary<BPMNFlowNode, BPMNTransformationResult> _cache;

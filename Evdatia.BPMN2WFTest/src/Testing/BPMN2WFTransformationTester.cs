@@ -18,7 +18,7 @@ namespace Evdatia.BPMN2WF.Testing
     /// Runs the BPMN to workflow conversion from a single flow node or from full definitions, and
     /// returns the built activity ready to run.
     /// </summary>
-    public class BPMN2WFTranformationTester
+    public class BPMN2WFTransformationTester
     {
         /// <summary>
         /// Must be set through With before either Transform runs, or the Create call on it fails on
@@ -26,10 +26,10 @@ namespace Evdatia.BPMN2WF.Testing
         /// </summary>
         BPMN2WFTransformations4TestingCtor _bpmn2WfTransMappingsCtor;
 
-        public BPMN2WFTranformationTester Create()
+        public BPMN2WFTransformationTester Create()
         { return this; }
 
-        public BPMN2WFTranformationTesterResult Transform(BPMNFlowNode bpmnFlowNode)
+        public BPMN2WFTransformationTesterResult Transform(BPMNFlowNode bpmnFlowNode)
         {
             // The sequence flow list stays empty, so the process holds the one node and no flows.
             IList<BPMNFlowNode> bpmnFlowNodes = new List<BPMNFlowNode>();
@@ -68,16 +68,16 @@ namespace Evdatia.BPMN2WF.Testing
 
             // With one node the cache should hold one entry; FirstOrDefault yields null if nothing
             // was cached.
-            return new BPMN2WFTranformationTesterResult(bpmnTransformerMapping.Cache.FirstOrDefault().Value, activity);
+            return new BPMN2WFTransformationTesterResult(bpmnTransformerMapping.Cache.FirstOrDefault().Value, activity);
         }
 
-        public BPMN2WFTranformationTester With(BPMN2WFTransformations4TestingCtor bpmn2WfTransMappingsCtor)
+        public BPMN2WFTransformationTester With(BPMN2WFTransformations4TestingCtor bpmn2WfTransMappingsCtor)
         {
             _bpmn2WfTransMappingsCtor = bpmn2WfTransMappingsCtor;
             return this;
         }
 
-        public BPMN2WFTranformationTesterResult Transform(tDefinitions tDefinitions)
+        public BPMN2WFTransformationTesterResult Transform(tDefinitions tDefinitions)
         {
             var bpmnFlowNodesBlock = new BPMNFlowNodesBlockFactory().CreateBPMNFlowNodesBlock(tDefinitions);
             // Unlike the single-node overload, no cache wrapper is used, so no transformation
@@ -97,7 +97,7 @@ namespace Evdatia.BPMN2WF.Testing
             var activity = ((ActivityBuilder)model.Context.Services.GetService<ModelTreeManager>().Root.GetCurrentValue()).Implementation;
 
             // Null here because this path keeps no cache to take a transformation result from.
-            return new BPMN2WFTranformationTesterResult(null, activity);
+            return new BPMN2WFTransformationTesterResult(null, activity);
         }
     }
 }

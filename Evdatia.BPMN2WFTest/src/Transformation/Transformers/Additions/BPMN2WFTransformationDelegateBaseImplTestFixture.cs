@@ -4,7 +4,7 @@ using Evdatia.BPMN2WF.Transformation.Transformers.Additions;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Rhino.Mocks;
 
-namespace Evdatia.BPMN2WF.Transformation.Transformers.NoGoodName
+namespace Evdatia.BPMN2WF.Transformation.Transformers.Additions
 {
 	/// <summary>
 	/// Shared checks for wrappers around a single transformation; the delegate is a stub so tests
